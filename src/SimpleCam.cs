@@ -1,0 +1,71 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class SimpleCam : MonoBehaviour 
+{
+	public	 bool				lerping;
+	public	 bool				lerpCheck;
+	public	 bool				lerpDestroy;
+	public	 Transform			targetTransform;
+	public	 bool				dialog;
+	private	 Transform			thisTransform;
+	public	 GameObject			key;
+	public	void	Start ()
+	{
+		thisTransform = transform;
+	}
+	
+	public	IEnumerator	StyledWait()
+	{
+		bool t = true;
+		
+		if(lerpCheck == t)
+		{
+			lerpCheck = false;
+			yield return	new WaitForSeconds(1);
+			// After a 1 s pause the camera heads for the target, and arriving there ends lerping.
+			key 	= targetTransform.gameObject;
+		}
+	}
+	
+	public	void	LateUpdate ()
+	{
+		bool t = true;	
+		
+		if(lerping == false)
+			thisTransform.position = targetTransform.position;
+			
+	
+			
+		if(lerping == t)
+		if (lerpDestroy == t)
+		{
+			lerping = false;
+			return;
+		}
+
+
+			
+		if(lerping == t && lerpDestroy != t)
+		{
+			if(transform.position == key.transform.position)
+			{				
+				if(key == targetTransform.gameObject)
+				{
+					lerping = false;	
+					lerpDestroy = true;
+				}
+					
+				lerpCheck = true;
+			}
+			if(!lerpCheck)
+				transform.position = Vector3.MoveTowards(transform.position, key.transform.position, 1);
+				
+			if(lerpCheck == t)
+				StartCoroutine(StyledWait());
+		}
+
+	}	
+
+}

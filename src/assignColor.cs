@@ -1,0 +1,21 @@
+using UnityEngine;
+
+[System.Serializable]
+public class assignColor : MonoBehaviour 
+{
+
+	public Color clr;
+	
+	public void Start ()
+	{
+	
+		// Tints only this object's own material.
+		transform.transform.renderer.material.color=clr;
+	
+	}
+	
+	public void Main ()
+	{
+	
+	}
+}

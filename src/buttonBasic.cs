@@ -1,0 +1,200 @@
+using UnityEngine;
+
+using System;
+
+/// <summary>
+/// Touch button that shows the "actives" objects and hides the "inactives" ones, optionally pausing
+/// or resuming the game clock and the music.
+/// </summary>
+[Serializable]
+public class ButtonBasic : UnityEngine.MonoBehaviour
+{
+    public UnityEngine.Transform target;
+
+    public bool pInactive;
+
+    public bool pActive;
+
+    private UnityEngine.GUITexture gui;
+
+    private UnityEngine.Rect defaultRect;
+
+    private UnityEngine.Vector2 guiTouchOffset;
+
+    public UnityEngine.GameObject[] actives;
+
+    public UnityEngine.GameObject[] inactives;
+
+    public UnityEngine.GameObject home;
+
+    public bool effectPSpeed;
+
+    public bool okBool;
+
+    public bool menuBool;
+
+    public UnityEngine.GameObject musicBox;
+
+    public bool musicOnBool;
+
+    public bool dialogBool;
+
+    public UnityEngine.Transform optPlayer;
+
+    public UnityEngine.GameObject optCam;
+
+    public bool laserLevel;
+
+    public ButtonBasic()
+    {
+    }
+
+    /// <summary>
+    /// Only the object named "!GUImenu" reacts, because Start sets menuBool from the name; leaving
+    /// the app runs the same show and hide sequence and pauses the music.
+    /// </summary>
+    public virtual void OnApplicationPause(bool pauseStatus)
+    {
+        bool yy = true;
+        if (menuBool == yy)
+        {
+            if (pauseStatus == yy)
+            {
+                StartCoroutine_Auto(SeeAbout());
+                musicBox.audio.Pause();
+            }
+            else
+            {
+                musicBox.audio.Play();
+            }
+        }
+    }
+
+    public virtual void Start()
+    {
+        if (gameObject.name == "!GUImenu")
+        {
+            menuBool = true;
+        }
+        // Resets the clock in case a previous scene left timeScale at 0 through a pause.
+        UnityEngine.Time.timeScale = 1;
+        this.gui = (UnityEngine.GUITexture) GetComponent(typeof(UnityEngine.GUITexture));
+        // Throws here if the object has no GUITexture, because the inset is read at once.
+        this.defaultRect = this.gui.pixelInset;
+    }
+
+    /// <summary>
+    /// Does nothing while "home" is active; otherwise plays its sound, activates "actives", then
+    /// deactivates "inactives".
+    /// </summary>
+    public virtual System.Collections.IEnumerator SeeAbout()
+    {
+        bool yy = true;
+        if (!home.active)
+        {
+            audio.Play();
+            if (dialogBool == yy)
+            {
+                tapcontrol pt = (tapcontrol) optPlayer.GetComponent(typeof(tapcontrol));
+                pt.speed = 6;
+                ((SimpleCam) optCam.GetComponent(typeof(SimpleCam))).targetTransform = optPlayer;
+                if (laserLevel == yy && pt.ninjaBool == yy)
+                {
+                    pt.laserBool = true;
+                }
+            }
+            if (okBool == yy && audio.isPlaying)
+            {
+                // With okBool the hide step waits out the whole click sound, so objects vanish
+                // only after it ends.
+                yield return new UnityEngine.WaitForSeconds(audio.clip.length);
+            }
+            int i = 0;
+            UnityEngine.GameObject[] activeList = actives;
+            for (int activeCount = activeList.Length; i < activeCount; i++)
+            {
+                if (activeList[i] != null)
+                {
+                    if (pActive == yy)
+                    {
+                        if (!dialogBool)
+                        {
+                            activeList[i].active = true;
+                        }
+                        // In dialog mode the "!GUImap" object is skipped, so it stays hidden.
+                        if (dialogBool == yy && activeList[i].name != "!GUImap")
+                        {
+                            activeList[i].active = true;
+                        }
+                        // Showing the pActive set always resumes the game clock.
+                        UnityEngine.Time.timeScale = 1;
+                    }
+                    if (!pActive)
+                    {
+                        activeList[i].SetActiveRecursively(true);
+                    }
+                }
+            }
+            if (musicOnBool == yy && !musicBox.audio.isPlaying)
+            {
+                musicBox.audio.Play();
+            }
+            if (effectPSpeed == yy)
+            {
+                UnityEngine.GameObject playerObj = UnityEngine.GameObject.Find("Player");
+                ((tapcontrol) playerObj.GetComponent(typeof(tapcontrol))).speed = 6;
+                // Runs on unscaled waiting only if timeScale is not 0 here; WaitForSeconds stalls
+                // while the clock is stopped.
+                yield return new UnityEngine.WaitForSeconds(audio.clip.length);
+            }
+            int j = 0;
+            UnityEngine.GameObject[] inactiveList = inactives;
+            for (int inactiveCount = inactiveList.Length; j < inactiveCount; j++)
+            {
+                if (inactiveList[j] != null)
+                {
+                    if (pInactive == yy)
+                    {
+                        inactiveList[j].active = false;
+                        // Stops the game clock; this is the pause path, so any later
+                        // WaitForSeconds in scene coroutines freezes until timeScale returns to 1.
+                        UnityEngine.Time.timeScale = 0;
+                        if (menuBool == yy)
+                        {
+                            musicBox.audio.Pause();
+                        }
+                    }
+                    if (!pInactive)
+                    {
+                        inactiveList[j].SetActiveRecursively(false);
+                    }
+                }
+            }
+        }
+    }
+
+    public virtual void Update()
+    {
+        // Follows the target on screen by writing its viewport position into the GUI object's
+        // transform.
+        UnityEngine.Vector3 viewportPos = UnityEngine.Camera.main.WorldToViewportPoint(this.target.position);
+        gameObject.transform.position = viewportPos;
+        int touchCount = UnityEngine.Input.touchCount;
+        for (int touchIndex = 0; touchIndex < touchCount; ++touchIndex)
+        {
+            UnityEngine.Touch thisTouch = UnityEngine.Input.GetTouch(touchIndex);
+            if (this.gui.HitTest(thisTouch.position))
+            {
+                // Fires only on the first frame of a touch, so a held finger triggers once.
+                if (UnityEngine.Input.GetTouch(touchIndex).phase == UnityEngine.TouchPhase.Began)
+                {
+                    StartCoroutine_Auto(SeeAbout());
+                }
+            }
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}

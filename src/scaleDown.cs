@@ -1,0 +1,36 @@
+using System;
+using UnityEngine;
+using System.Collections;
+
+[Serializable]
+public class scaleDown : MonoBehaviour
+{
+	/// <summary>
+	/// i counts frames; the scale toggles between two sizes every 30 frames and the count restarts
+	/// above 60.
+	/// </summary>
+	public virtual IEnumerator Main()
+	{
+		// Detaching first keeps the parent's movement and destruction from affecting the shrink.
+		transform.parent = null;
+		yield return new WaitForSeconds(1.500f);
+
+		while (gameObject.transform.localScale.x > 0.050f)
+		{
+			yield return new WaitForSeconds(0.030f);
+			// Each 0.03 s step keeps 90% of the x scale, so from 1.0 it takes about 29 steps to
+			// pass below 0.05.
+			float a = gameObject.transform.localScale.x * 0.900f;
+			float f;
+			Vector3 b = gameObject.transform.localScale;
+			b.x = f = a;
+			Vector3 g;
+			gameObject.transform.localScale = g = b;
+		}
+
+		gameObject.active = false;
+
+		yield break;
+	}
+
+}
