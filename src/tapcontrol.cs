@@ -640,13 +640,13 @@ IEnumerator SuperviseItem()
 	releasedItem.tag = "special";
 }
 
-void SoftDrop()
+public void SoftDrop()
 {
 	soft = true;
 }
 
 	// Drops everything the character is holding.
-IEnumerator DropItems()
+public IEnumerator DropItems()
 {
 	bool m = true;
 	carryingItem = false;
