@@ -96,7 +96,7 @@ namespace UnityEngine
 			if (ca == null || cb == null) return;
 			AsEngine(() =>
 			{
-				CharacterController ka = a.GetComponent<CharacterController>(), kb = b.GetComponent<CharacterController>();
+				CharacterController ka = Controller(a), kb = Controller(b);
 				Vector3 point = (a.transform.position + b.transform.position) * 0.5f;
 				if (ca.isTrigger || cb.isTrigger)
 				{
@@ -153,6 +153,8 @@ namespace UnityEngine
 
 		static Collider Solid(GameObject g) =>
 			g && g.activeSelf && !g.isAsset ? g.GetComponents<Collider>().FirstOrDefault(c => c.enabled) : null;
+
+		static CharacterController Controller(GameObject g) => g.GetComponents<CharacterController>().FirstOrDefault(c => c.enabled);
 
 		static Collision Hit(GameObject g, Collider c, Vector3 point) =>
 			new Collision { gameObject = g, collider = c, rigidbody = g.rigidbody, contacts = new[] { new ContactPoint { point = point } } };
