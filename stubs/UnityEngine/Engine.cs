@@ -242,8 +242,19 @@ namespace UnityEngine
 			c.owner = g;
 			g.components.Add(c);
 			if (c is BoxCollider box) box.FitToObject();
-			if (c is MonoBehaviour m) Arrive(m);
+			if (c is MonoBehaviour m) { Serialize(m); Arrive(m); }
 			return c;
+		}
+
+		// As the inspector holds a script: its public arrays and strings are empty, never null.
+		static void Serialize(MonoBehaviour m)
+		{
+			foreach (var f in m.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+			{
+				if (f.GetValue(m) != null) continue;
+				if (f.FieldType.IsArray) f.SetValue(m, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+				else if (f.FieldType == typeof(string)) f.SetValue(m, "");
+			}
 		}
 
 		// Scripts made during a frame load at once; the host's wait for the next Step.
