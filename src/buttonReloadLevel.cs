@@ -68,13 +68,14 @@ public class ButtonReloadLevel : UnityEngine.MonoBehaviour
     }
 
     /// <summary>
-    /// Clears linkOnce after 2.5 s so the link button can be pressed again.
+    /// Clears linkOnce and done after 2.5 s so the link button can be pressed again.
     /// </summary>
     public virtual System.Collections.IEnumerator AllowRepeats()
     {
         UnityEngine.Time.timeScale = 1;
         yield return new UnityEngine.WaitForSeconds(2.5f);
         linkOnce = false;
+        done = false;
     }
 
     /// <summary>

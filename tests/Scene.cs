@@ -15,7 +15,9 @@ static class Scene
 
 	public static TextMesh Text(string name, string text)
 	{
-		var t = Make(name, Vector3.zero).AddComponent<TextMesh>();
+		var g = Make(name, Vector3.zero);
+		g.AddComponent<MeshRenderer>();
+		var t = g.AddComponent<TextMesh>();
 		t.text = text;
 		return t;
 	}
