@@ -227,10 +227,11 @@ namespace UnityEngine
 
 		public void AddForce(Vector3 force) => forces += force;
 		public void AddForceAtPosition(Vector3 force, Vector3 position) => forces += force;
-		// Pushes away from the centre, fading to nothing at the radius.
+		// Pushes the body's middle (its collider's, where it has one) away from the centre, fading to nothing at the radius.
 		public void AddExplosionForce(float force, Vector3 center, float radius)
 		{
-			Vector3 d = position - center;
+			var shape = GetComponent<Collider>();
+			Vector3 d = (shape != null ? shape.bounds.center : position) - center;
 			float dist = d.magnitude;
 			if (dist >= radius) return;
 			forces += (dist > 1e-5f ? d / dist : Vector3.up) * force * (1 - dist / radius);
