@@ -32,6 +32,17 @@ public class EndTests
 		return g;
 	}
 
+	// The end screen: the level hidden, player and camera 10000 along z, the label up, rings by the pad.
+	void LeftTheLevel(GameObject player, string text)
+	{
+		Assert.False(hud.active || player.active);
+		Assert.Equal(10000, player.transform.position.z, 2);
+		Assert.Equal(10000, level.camera.transform.position.z, 2);
+		Assert.Equal(text, label.text);
+		Assert.True(label.gameObject.active);
+		Assert.NotNull(GameObject.Find("ring(Clone)"));
+	}
+
 	GoalScoring Win()
 	{
 		var win = Holder("win").AddComponent<GoalScoring>();
@@ -57,12 +68,9 @@ public class EndTests
 		Engine.Run(1.9f);
 		Assert.True(hud.active);
 		Engine.Run(0.2f);
-		Assert.False(hud.active || music.audio.isPlaying || level.tap.ninjaBool);
-		Assert.Equal(10000, level.poses.transform.position.z, 2);
-		Assert.Equal(10000, level.camera.transform.position.z, 2);
+		Assert.False(music.audio.isPlaying || level.tap.ninjaBool);
+		LeftTheLevel(level.poses.gameObject, "WELL DONE");
 		Assert.Equal("WELL DONE", labelO.text);
-		Assert.True(label.gameObject.active);
-		Assert.NotNull(GameObject.Find("ring(Clone)"));
 		Engine.Run(1);
 		Assert.Equal(4200, PlayerPrefs.GetInt("1 last"));
 		Assert.Equal(4200, PlayerPrefs.GetInt("1 high score"));
@@ -103,13 +111,8 @@ public class EndTests
 		lose.actives = new[] { label.gameObject, proceed }; lose.myText = "TRY AGAIN";
 		Engine.Step();
 		lose.gameObject.active = true;
-		Assert.False(hud.active || level.cat.active);
 		Assert.True(lose.audio.isPlaying);
-		Assert.Equal(10000, level.cat.transform.position.z, 2);
-		Assert.Equal(10000, level.camera.transform.position.z, 2);
-		Assert.Equal("TRY AGAIN", label.text);
-		Assert.True(label.gameObject.active);
-		Assert.NotNull(GameObject.Find("ring(Clone)"));
+		LeftTheLevel(level.cat, "TRY AGAIN");
 		Engine.Run(2.9f);
 		Assert.False(proceed.active);
 		Engine.Run(0.2f);

@@ -202,13 +202,20 @@ public class HazardTests
 		Assert.Equal(1 - Hit, Health);
 	}
 
+	// A hurting trigger whose root sound lasts that long.
+	hurtSimpleTrigger Spike(string name, float sound)
+	{
+		var root = Scene.Make(name + " root", Vector3.zero);
+		root.AddComponent<AudioSource>().clip = Scene.Clip(sound);
+		var spike = Trigger(name, new Vector3(1, 0, 0)).AddComponent<hurtSimpleTrigger>();
+		spike.hurtP = level.heroHurt; spike.healthInd = level.healthInd; spike.gameOver = gameOver; spike.rootAudio = root;
+		return spike;
+	}
+
 	[Fact]
 	public void SimpleHurtLiftsThePlayerAndItsSoundIsTheCooldown()
 	{
-		var root = Scene.Make("root", Vector3.zero);
-		root.AddComponent<AudioSource>().clip = Scene.Clip(2.5f);
-		var spike = Trigger("spike", new Vector3(1, 0, 0)).AddComponent<hurtSimpleTrigger>();
-		spike.hurtP = level.heroHurt; spike.healthInd = level.healthInd; spike.gameOver = gameOver; spike.rootAudio = root;
+		var spike = Spike("spike", 2.5f);
 		Engine.Step();
 		Engine.Contact(level.cat, spike.gameObject);
 		Assert.Equal(1 - Hit, Health);
@@ -223,10 +230,7 @@ public class HazardTests
 	[Fact]
 	public void WaterSplashesAndTurnsTheHurtMeshesBlue()
 	{
-		var root = Scene.Make("root", Vector3.zero);
-		root.AddComponent<AudioSource>().clip = Scene.Clip(0.5f);
-		var water = Trigger("water", new Vector3(1, 0, 0)).AddComponent<hurtSimpleTrigger>();
-		water.hurtP = level.heroHurt; water.healthInd = level.healthInd; water.gameOver = gameOver; water.rootAudio = root;
+		var water = Spike("water", 0.5f);
 		water.isWater = true;
 		water.splash = Prefab("splash");
 		Mesh hurt1 = Scene.Quad(), hurt2 = Scene.Quad();

@@ -10,7 +10,7 @@ namespace UnityEngine
 	{
 		internal readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		public Material() { }
-		public Material(Material source) { name = source.name; colors = new Dictionary<string, Color>(source.colors); }
+		internal Material(Material source) { name = source.name; colors = new Dictionary<string, Color>(source.colors); }
 		public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
 		public void SetColor(string property, Color value) => colors[property] = value;
 		public Color GetColor(string property) => colors.TryGetValue(property, out var c) ? c : default;
@@ -56,7 +56,7 @@ namespace UnityEngine
 			get { if (!own && shared != null) { shared = shared.Copy(); own = true; } return shared; }
 			set { shared = value; own = true; }
 		}
-		public Mesh sharedMesh { get => shared; set { shared = value; own = false; } }
+		internal Mesh sharedMesh => shared;
 	}
 
 	public class Renderer : Component
@@ -74,8 +74,11 @@ namespace UnityEngine
 		// Its own copies on first read.
 		public Material[] materials
 		{
-			get { if (!own) { shared = shared.Select(m => m == null ? null : new Material(m)).ToArray(); own = true; } return (Material[])shared.Clone(); }
-			set { shared = (Material[])value.Clone(); own = true; }
+			get
+			{
+				if (!own) { shared = shared.Select(m => m == null ? null : new Material(m)).ToArray(); own = true; }
+				return (Material[])shared.Clone();
+			}
 		}
 	}
 
@@ -260,7 +263,7 @@ namespace UnityEngine
 
 	public class AudioClip : Object
 	{
-		public int samples, frequency;
+		internal int samples, frequency;
 		public float length => frequency > 0 ? (float)samples / frequency : 0;
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool _3D, bool stream)
 			=> new AudioClip { name = name, samples = lengthSamples, frequency = frequency };

@@ -29,10 +29,10 @@ namespace UnityEngine
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 		public void Normalize() { this = normalized; }
 		public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
-		public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
-		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-		public static Vector3 Min(Vector3 a, Vector3 b) => new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z));
-		public static Vector3 Max(Vector3 a, Vector3 b) => new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z));
+		internal static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
+		internal static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
+		internal static Vector3 Min(Vector3 a, Vector3 b) => new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z));
+		internal static Vector3 Max(Vector3 a, Vector3 b) => new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z));
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
 		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDelta)
 		{
@@ -40,7 +40,7 @@ namespace UnityEngine
 			float dist = d.magnitude;
 			return dist <= maxDelta || dist == 0 ? target : current + d / dist * maxDelta;
 		}
-		public float this[int i]
+		internal float this[int i]
 		{
 			get => i == 0 ? x : i == 1 ? y : z;
 			set { if (i == 0) x = value; else if (i == 1) y = value; else z = value; }
@@ -66,7 +66,6 @@ namespace UnityEngine
 		public static implicit operator Vector4(Vector3 v) => new Vector4(v.x, v.y, v.z, 0);
 		public static float Dot(Vector4 a, Vector4 b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 		public static Vector4 operator *(Vector4 a, float f) => new Vector4(a.x * f, a.y * f, a.z * f, a.w * f);
-		public float this[int i] => i == 0 ? x : i == 1 ? y : i == 2 ? z : w;
 	}
 
 	public struct Quaternion
@@ -107,9 +106,9 @@ namespace UnityEngine
 			set { this = Euler(value); }
 		}
 
-		public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
+		internal static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 
-		public static Quaternion LookRotation(Vector3 forward, Vector3 up)
+		internal static Quaternion LookRotation(Vector3 forward, Vector3 up)
 		{
 			Vector3 f = forward.normalized;
 			if (f == Vector3.zero) return identity;
@@ -149,7 +148,7 @@ namespace UnityEngine
 		public float this[int index] { get => m[index]; set => m[index] = value; }
 		public float this[int row, int column] { get => m[row + column * 4]; set => m[row + column * 4] = value; }
 
-		public static Matrix4x4 identity { get { var r = new Matrix4x4(); r[0] = r[5] = r[10] = r[15] = 1; return r; } }
+		internal static Matrix4x4 identity { get { var r = new Matrix4x4(); r[0] = r[5] = r[10] = r[15] = 1; return r; } }
 
 		internal static Matrix4x4 FromTransform(Vector3 position, Quaternion rotation)
 		{
@@ -274,7 +273,7 @@ namespace UnityEngine
 		public static float Abs(float f) => Math.Abs(f);
 		public static float Sign(float f) => f >= 0 ? 1 : -1;
 		public static float Round(float f) => (float)Math.Round(f);
-		public static float Clamp01(float f) => f < 0 ? 0 : f > 1 ? 1 : f;
+		internal static float Clamp01(float f) => f < 0 ? 0 : f > 1 ? 1 : f;
 		// An angle in 0..360, with float noise next to a whole degree taken off.
 		internal static float Angle360(double d)
 		{

@@ -12,18 +12,17 @@ namespace UnityEngine
 		public static float timeScale { get; set; } = 1;
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
 		public TouchPhase phase { get; set; }
 		public int tapCount { get; set; }
 		public float deltaTime { get; set; }
 	}
 
-	public enum KeyCode { None = 0, Escape = 27 }
+	public enum KeyCode { Escape = 27 }
 
 	public static class Input
 	{
