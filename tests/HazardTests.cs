@@ -120,7 +120,12 @@ public class HazardTests
 		var eater = Enemy(new Vector3(-3, 0, 0));
 		eater.eatSound = Scene.Clip(1);
 		var food = Scene.Body("crumb", "food", new Vector3(-3, 0, 1));
+		var picky = Enemy(new Vector3(-3, 0, -3));
+		picky.noEating = true;
 		Engine.Step();
+		Engine.Contact(picky.gameObject, food);
+		Engine.Step();
+		Assert.True(food);
 		Engine.Contact(eater.gameObject, food);
 		Engine.Contact(Scene.Puck(new Vector3(2, 0, 0)), ai.gameObject);
 		Engine.Step();

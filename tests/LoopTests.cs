@@ -84,7 +84,7 @@ public class LoopTests
 		swing.rotator.AddComponent<ConstantForce>();
 		swing.transform.eulerAngles = new Vector3(0, 200, 0);
 		Engine.Step();
-		float lowest = 1, tentacleMax = 0, tentacleMin = 360;
+		float lowest = 1, tentacleMax = 0, tentacleMin = 360, hopped = 0, slid = 0;
 		for (int i = 0; i < 120; i++)
 		{
 			star.transform.position += new Vector3(0.2f, 0, 0);
@@ -94,6 +94,8 @@ public class LoopTests
 			if (z < 180) tentacleMax = System.Math.Max(tentacleMax, z); else tentacleMin = System.Math.Min(tentacleMin, z);
 			Assert.InRange(shaky.transform.position.x, 1.97f, 2.03f);
 			Assert.InRange(hop.transform.position.z, 0, 0.3f);
+			hopped = System.Math.Max(hopped, hop.transform.position.z);
+			slid = System.Math.Max(slid, slide.transform.position.x);
 			if (i == 0) Assert.Equal(new Vector3(9, 0, 0), walker.transform.position);
 			if (i == 15) Assert.Equal(new Vector3(330, 180, 0), walker.transform.localEulerAngles);
 		}
@@ -106,7 +108,8 @@ public class LoopTests
 		Assert.Equal(-1.87f, map.transform.position.y);
 		Assert.Equal(Vector3.zero, rider.transform.position);
 		Assert.Null(shrink.transform.parent);
-		Assert.InRange(slide.transform.position.x, 1, 2.5f);
+		Assert.True(hopped >= 0.2f);
+		Assert.Equal(2.5f, slid, 4); // slides to home + dist, then back to home
 		Assert.Equal(3, swing.rotator.constantForce.torque.y);
 		rider.pa.transform.parent = Make("truck").transform;
 		Engine.Run(0.17f);
@@ -243,6 +246,7 @@ public class LoopTests
 		Assert.Equal(new Vector3(90, 0, 0), flat.transform.eulerAngles);
 		Assert.Equal(new Vector3(10, turns[0].eulerAngles.y, 20), turns[0].eulerAngles);
 		Assert.Equal(90, turns[2].eulerAngles.x);
+		foreach (var t in turns) Assert.Equal(System.Math.Round(t.eulerAngles.y), t.eulerAngles.y, 4);
 		Assert.Equal(new Vector3(90, 0, 0), zero.transform.eulerAngles);
 		Assert.InRange(offset.transform.position.x, -0.5f, 0.5f);
 		Assert.InRange(offset.transform.position.y, -0.25f, 0.25f);
