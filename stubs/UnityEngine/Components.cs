@@ -308,7 +308,7 @@ namespace UnityEngine
 		internal float aspect => (float)Screen.width / Screen.height;
 
 		// The first active camera tagged "MainCamera".
-		public static Camera main => Engine.scene.Where(g => g.activeSelf && !g.destroyed && g.tag == "MainCamera")
+		public static Camera main => Engine.Active().Where(g => g.tag == "MainCamera")
 			.Select(g => g.camera).FirstOrDefault(c => c != null);
 
 		public Matrix4x4 projectionMatrix

@@ -136,7 +136,7 @@ namespace UnityEngine
 		public GUITexture guiTexture => GetComponent<GUITexture>();
 
 		// The first active scene object of that name.
-		public static GameObject Find(string name) => Engine.scene.FirstOrDefault(g => g.activeSelf && !g.destroyed && g.name == name);
+		public static GameObject Find(string name) => Engine.Active().FirstOrDefault(g => g.name == name);
 	}
 
 	public enum Space { World, Self }
