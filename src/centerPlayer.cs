@@ -67,7 +67,7 @@ public class centerPlayer : MonoBehaviour {
 		levelButtonScript.levelName = levelName;
 		}
 		
-		// The delay is given in samples, so 16000 is one second at a 16 kHz clip rate.
+		// The delay is given in samples at the 44.1 kHz reference rate, so 16000 waits about 0.36 s.
 		if (audio != null) audio.Play(16000);
 		
 		// e grows by smooth each 0.05 s; a smooth of 0 never finishes. Exit sets e to 1.1 to end

@@ -157,6 +157,7 @@ public class EndTests
 		var reload = Reload("reload", new Vector3(2, 0, 1));
 		reload.saveMapPos = true; reload.mapCat = level.cat;
 		level.goalReached.active = true;
+		Engine.LoadedLevel = 4;
 		var winJump = Scene.Make("!!winJump", new Vector3(-1, 0, 2));
 		Engine.Step();
 		Press(reload.gameObject, TouchPhase.Began);
@@ -174,7 +175,7 @@ public class EndTests
 		Assert.False(winJump.active || level.cat.active);
 		Assert.Empty(Engine.Levels);
 		Engine.Run(1.6f);
-		Assert.Equal(new[] { "0" }, Engine.Levels);
+		Assert.Equal(new[] { "4" }, Engine.Levels);
 	}
 
 	[Fact]
@@ -274,6 +275,7 @@ public class EndTests
 		tapper.check = hud;
 		var node = Scene.Thing("node", "Untagged", new Vector3(3, 0, 3));
 		node.collider.isTrigger = true;
+		node.AddComponent<AudioSource>().clip = Scene.Clip(1);
 		var center = node.AddComponent<centerPlayer>();
 		center.player = mapCat; center.smooth = 0.25f; center.levelName = "Level3";
 		center.levelButton = Holder("play");
@@ -298,6 +300,10 @@ public class EndTests
 		Engine.Run(0.25f);
 		Assert.Equal(5, tapper.speed);
 		Assert.True(mapCat.transform.position.x > -1);
+		Engine.Run(0.8f);
+		Assert.True(node.audio.isPlaying);
+		Engine.Run(0.1f);
+		Assert.False(node.audio.isPlaying);
 	}
 
 	[Fact]

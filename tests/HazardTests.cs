@@ -16,14 +16,6 @@ public class HazardTests
 
 	float Health => level.healthInd.transform.localScale.x;
 
-	// The cat as a plain body, for scripts that meet it in a collision.
-	GameObject Body()
-	{
-		level.cat.GetComponent<CharacterController>().enabled = false;
-		level.cat.AddComponent<BoxCollider>();
-		return level.cat;
-	}
-
 	static GameObject Trigger(string name, Vector3 at)
 	{
 		var g = Scene.Thing(name, "Untagged", at);
@@ -146,19 +138,18 @@ public class HazardTests
 	{
 		var ai = Enemy(new Vector3(1, 0, 0));
 		ai.damage = 0.3f; ai.gameOver = gameOver; ai.goalReached = level.goalReached;
-		var cat = Body();
 		var food = Enemy(new Vector3(-1, 0, 0));
 		food.selfIsFood = true;
 		Engine.Step();
-		Engine.Contact(cat, ai.gameObject);
+		Engine.Contact(ai.gameObject, level.cat);
 		Assert.Equal(0, level.heroHurt.transform.localPosition.y);
 		Assert.Equal(0.7f, Health, 4);
 		Assert.Equal(1, Engine.Vibrations);
-		Engine.Contact(cat, ai.gameObject);
+		Engine.Contact(ai.gameObject, level.cat);
 		Assert.Equal(new Vector3(180, 0, 180), level.healthInd.transform.localEulerAngles);
-		Engine.Contact(cat, ai.gameObject);
+		Engine.Contact(ai.gameObject, level.cat);
 		Assert.False(gameOver.active);
-		Engine.Contact(cat, ai.gameObject);
+		Engine.Contact(ai.gameObject, level.cat);
 		Assert.Equal(0, Health);
 		Assert.True(gameOver.active);
 
@@ -175,9 +166,8 @@ public class HazardTests
 		ai.levelOpen = Scene.Text("levelOpen", "");
 		ai.levelOpenO = Scene.Text("levelOpenO", "");
 		ai.levelOpen.gameObject.active = ai.levelOpenO.gameObject.active = false;
-		var cat = Body();
 		Engine.Step();
-		Engine.Contact(cat, ai.gameObject);
+		Engine.Contact(ai.gameObject, level.cat);
 		Assert.Equal("BUSTED!", ai.levelOpen.text);
 		Assert.Equal("BUSTED!", ai.levelOpenO.text);
 		Assert.True(ai.levelOpenO.gameObject.active);

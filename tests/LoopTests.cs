@@ -313,6 +313,13 @@ public class LoopTests
 		Engine.Contact(cat.cat, crate);
 		Engine.Step();
 		Assert.True(crate.transform.position.x > 1);
+		var plank = Scene.Body("plank", "Untagged", new Vector3(2, 5, 0));
+		cat.cat.transform.position = new Vector3(3, 6.5f, 0);
+		cat.cat.GetComponent<CharacterController>().Move(new Vector3(0, -1, 0));
+		Engine.Contact(cat.cat, plank);
+		Engine.Step();
+		Assert.True(plank.transform.position.y < 5);
+		Assert.NotEqual(0, plank.transform.eulerAngles.z);
 
 		Engine.Contact(cat.cat, sign);
 		Assert.Equal("MIND THE GAP", say.g2.GetComponent<TextMesh>().text);

@@ -205,24 +205,31 @@ public class SpawnTests
 		Assert.Contains(flower.GetComponent<MeshFilter>().mesh, meshes);
 	}
 
+	// A quad of two parts, one triangle each: glass, then frame.
 	static GameObject Glass(string name, Material material)
 	{
 		var g = Scene.Make(name, new Vector3(2, 0, 1));
-		g.AddComponent<MeshFilter>().mesh = Scene.Quad();
-		g.AddComponent<MeshRenderer>().sharedMaterial = material;
+		var mesh = g.AddComponent<MeshFilter>().mesh = Scene.Quad();
+		mesh.subMeshCount = 2;
+		mesh.SetTriangles(new[] { 0, 1, 2 }, 0);
+		mesh.SetTriangles(new[] { 2, 1, 3 }, 1);
+		g.AddComponent<MeshRenderer>().materials = new[] { material, new Material { name = "frame" } };
 		return g;
 	}
 
+	// Each part's triangle is "Triangle 0", with its part's material.
 	static GameObject Triangle(string source, Material material)
 	{
-		var t = GameObject.Find("Triangle 1");
-		Assert.NotNull(GameObject.Find("Triangle 0"));
+		var t = GameObject.Find("Triangle 0");
+		t.name = "glass piece";
+		var frame = GameObject.Find("Triangle 0");
+		frame.name = "frame piece";
 		Assert.InRange((t.transform.position - new Vector3(2, 0, 1)).magnitude, 0, 0.5f);
 		Assert.Equal(material.name, t.renderer.material.name);
-		Assert.Equal(3, t.GetComponent<MeshFilter>().mesh.vertices.Length);
+		Assert.Equal("frame", frame.renderer.material.name);
+		Assert.Equal(new[] { new Vector3(0, 1, 0), new Vector3(1, 0, 0), new Vector3(1, 1, 0) }, frame.GetComponent<MeshFilter>().mesh.vertices);
 		Assert.False(GameObject.Find(source).renderer.enabled);
-		Count("Triangle 0");
-		Count("Triangle 1");
+		Assert.Null(GameObject.Find("Triangle 0"));
 		return t;
 	}
 

@@ -139,6 +139,10 @@ public class ViewTests
 		Vector4 Clip(Matrix4x4 p, Vector3 w) { var v = camera.worldToCameraMatrix.MultiplyPoint(w); return p * new Vector4(v.x, v.y, v.z, 1); }
 		var onPlane = new Vector3(1, 2, 6);
 		Assert.NotEqual(-Clip(plain, onPlane).w, Clip(plain, onPlane).z, 2);
+		near.enabled = false;
+		Engine.Step();
+		Assert.Equal(plain[2, 2], camera.projectionMatrix[2, 2]);
+		near.enabled = true;
 		Engine.Step();
 		var oblique = camera.projectionMatrix;
 		foreach (int row in new[] { 0, 1, 3 })
@@ -173,7 +177,7 @@ public class ViewTests
 	public void PopNewShowsItsWindowUntilItsClipEnds()
 	{
 		Engine.Reset();
-		GUI.skin.font = null;
+		Scene.Make("popup", Vector3.zero).AddComponent<PopupScript>();
 		var pop = Scene.Make("pop", Vector3.zero);
 		pop.AddComponent<AudioSource>().clip = Scene.Clip(1);
 		var news = pop.AddComponent<PopNew>();

@@ -25,16 +25,22 @@ namespace UnityEngine
 	{
 		Vector3[] verts = new Vector3[0], norms = new Vector3[0];
 		Vector2[] uvs = new Vector2[0];
-		int[] tris = new int[0];
+		int[][] parts = { new int[0] }; // one triangle list per part
 
 		public Vector3[] vertices { get => (Vector3[])verts.Clone(); set => verts = (Vector3[])value.Clone(); }
 		public Vector3[] normals { get => (Vector3[])norms.Clone(); set => norms = (Vector3[])value.Clone(); }
 		public Vector2[] uv { get => (Vector2[])uvs.Clone(); set => uvs = (Vector2[])value.Clone(); }
-		public int[] triangles { get => (int[])tris.Clone(); set => tris = (int[])value.Clone(); }
-		public int subMeshCount => 1;
-		public int[] GetTriangles(int submesh) => triangles;
+		// All parts; setting it makes one part.
+		public int[] triangles { get => parts.SelectMany(p => p).ToArray(); set => parts = new[] { (int[])value.Clone() }; }
+		public int subMeshCount
+		{
+			get => parts.Length;
+			set { int had = parts.Length; Array.Resize(ref parts, value); for (int i = had; i < value; i++) parts[i] = new int[0]; }
+		}
+		public void SetTriangles(int[] triangles, int submesh) => parts[submesh] = (int[])triangles.Clone();
+		public int[] GetTriangles(int submesh) => (int[])parts[submesh].Clone();
 
-		internal Mesh Copy() => new Mesh { name = name, verts = verts, norms = norms, uvs = uvs, tris = tris };
+		internal Mesh Copy() => new Mesh { name = name, verts = verts, norms = norms, uvs = uvs, parts = (int[][])parts.Clone() };
 		internal Bounds bounds
 		{
 			get
@@ -79,6 +85,7 @@ namespace UnityEngine
 				if (!own) { shared = shared.Select(m => m == null ? null : new Material(m)).ToArray(); own = true; }
 				return (Material[])shared.Clone();
 			}
+			set { shared = (Material[])value.Clone(); own = true; }
 		}
 	}
 
@@ -220,7 +227,7 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		internal Vector3 velocity, angularVelocity, forces;
+		internal Vector3 velocity, angularVelocity, forces, torques;
 		Vector3? moveTo;
 
 		public bool isKinematic;
@@ -229,26 +236,32 @@ namespace UnityEngine
 		public Vector3 position => transform.position;
 
 		public void AddForce(Vector3 force) => forces += force;
-		public void AddForceAtPosition(Vector3 force, Vector3 position) => forces += force;
-		// Pushes the body's middle (its collider's, where it has one) away from the centre, fading to nothing at the radius.
+		// Besides the force, its turn about the body's middle (r × F, mass 1).
+		public void AddForceAtPosition(Vector3 force, Vector3 position)
+		{
+			forces += force;
+			torques += Vector3.Cross(position - middle, force);
+		}
+		// Pushes the body's middle away from the centre, fading to nothing at the radius.
 		public void AddExplosionForce(float force, Vector3 center, float radius)
 		{
-			var shape = GetComponent<Collider>();
-			Vector3 d = (shape != null ? shape.bounds.center : position) - center;
+			Vector3 d = middle - center;
 			float dist = d.magnitude;
 			if (dist >= radius) return;
 			forces += (dist > 1e-5f ? d / dist : Vector3.up) * force * (1 - dist / radius);
 		}
 		public void MovePosition(Vector3 position) => moveTo = position;
+		// Its collider's centre, where it has one.
+		Vector3 middle => GetComponent<Collider>() is Collider shape ? shape.bounds.center : position;
 
 		internal void Simulate(float dt)
 		{
 			if (moveTo is Vector3 p) { transform.position = p; moveTo = null; }
-			if (isKinematic) { forces = Vector3.zero; return; }
+			if (isKinematic) { forces = torques = Vector3.zero; return; }
 			var push = GetComponent<ConstantForce>();
 			velocity += (forces + (push != null ? push.force : Vector3.zero)) * dt;
-			if (push != null) angularVelocity += push.torque * dt;
-			forces = Vector3.zero;
+			angularVelocity += (torques + (push != null ? push.torque : Vector3.zero)) * dt;
+			forces = torques = Vector3.zero;
 			float keep = float.IsInfinity(drag) ? 0 : Math.Max(0, 1 - drag * dt);
 			velocity *= keep;
 			for (int axis = 0; axis < 3; axis++)
@@ -280,11 +293,11 @@ namespace UnityEngine
 		public bool isPlaying => playing;
 
 		public void Play() => Play(0);
-		// Starts after delay samples of the clip; a paused source goes on from its place.
+		// Starts after delay samples at the 44.1 kHz reference rate, whatever the clip's own; a paused source goes on from its place.
 		public void Play(ulong delay)
 		{
 			if (!enabled || clip == null) return;
-			if (!paused) place = -(float)delay / Math.Max(1, clip.frequency);
+			if (!paused) place = -(float)delay / 44100;
 			playing = true;
 			paused = false;
 		}

@@ -30,6 +30,8 @@ namespace UnityEngine
 		/// <summary>Levels the game asked to load, by name or index.</summary>
 		public static readonly List<string> Levels = new List<string>();
 		public static bool QuitAsked;
+		/// <summary>The index of the level the host says is loaded: Application.loadedLevel.</summary>
+		public static int LoadedLevel;
 		public static int Vibrations;
 		/// <summary>What Input.acceleration reads.</summary>
 		public static Vector3 Acceleration;
@@ -40,9 +42,9 @@ namespace UnityEngine
 			scene.Clear(); arriving.Clear(); coroutines.Clear(); doomed.Clear(); pressed.Clear();
 			frame = 0; unscaled = 0; Time.now = 0; Time.deltaTime = 0; Time.timeScale = 1;
 			nextTouches = Input.current = new Touch[0]; Input.down.Clear(); nextClick = GUI.click = null;
-			GUI.depth = 0; GUI.skin = new GUISkin(); Screen.SetResolution(480, 320, false);
+			GUI.depth = 0; GUI.builtIn = new GUISkin(); GUI.skin = null; Screen.SetResolution(480, 320, false);
 			PlayerPrefs.values.Clear(); Lines.Clear(); Urls.Clear(); Levels.Clear();
-			QuitAsked = false; Vibrations = 0; Acceleration = Vector3.zero;
+			QuitAsked = false; Vibrations = 0; LoadedLevel = 0; Acceleration = Vector3.zero;
 		}
 
 		/// <summary>One frame.</summary>
@@ -72,7 +74,8 @@ namespace UnityEngine
 				}
 				coroutines.RemoveAll(c => c.done);
 				Call("LateUpdate");
-				foreach (var g in Active().Where(g => g.camera != null && g.camera.enabled).ToList()) SendAll(g, "OnPreCull");
+				foreach (var g in Active().Where(g => g.camera != null && g.camera.enabled).ToList())
+					foreach (var m in g.components.OfType<MonoBehaviour>().Where(m => m.enabled).ToList()) Send(m, "OnPreCull");
 				Call("OnGUI");
 				foreach (var source in scene.SelectMany(g => g.GetComponents<AudioSource>()).ToList()) source.Tick(Time.deltaTime);
 				var due = doomed.Where(d => d.time <= Time.now + 1e-6).ToList();
@@ -96,13 +99,15 @@ namespace UnityEngine
 			if (ca == null || cb == null) return;
 			AsEngine(() =>
 			{
-				CharacterController ka = Controller(a), kb = Controller(b);
+				CharacterController ka = a.GetComponent<CharacterController>(), kb = b.GetComponent<CharacterController>();
 				Vector3 point = (a.transform.position + b.transform.position) * 0.5f;
 				if (ca.isTrigger || cb.isTrigger)
 				{
 					SendAll(a, "OnTriggerEnter", cb);
 					SendAll(b, "OnTriggerEnter", ca);
 				}
+				// A body that is not kinematic running into the character collides with it.
+				else if (kb != null && a.rigidbody != null && !a.rigidbody.isKinematic) SendAll(a, "OnCollisionEnter", Hit(b, cb, point));
 				else if (ka != null || kb != null)
 				{
 					var (k, other, collider) = ka != null ? (ka, b, cb) : (kb, a, ca);
@@ -153,8 +158,6 @@ namespace UnityEngine
 
 		static Collider Solid(GameObject g) =>
 			g && g.activeSelf && !g.isAsset ? g.GetComponents<Collider>().FirstOrDefault(c => c.enabled) : null;
-
-		static CharacterController Controller(GameObject g) => g.GetComponents<CharacterController>().FirstOrDefault(c => c.enabled);
 
 		static Collision Hit(GameObject g, Collider c, Vector3 point) =>
 			new Collision { gameObject = g, collider = c, rigidbody = g.rigidbody, contacts = new[] { new ContactPoint { point = point } } };

@@ -111,7 +111,7 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static int loadedLevel => 0;
+		public static int loadedLevel => Engine.LoadedLevel;
 		public static void LoadLevelAsync(int index) => Engine.Levels.Add(index.ToString());
 		public static void LoadLevelAsync(string name) => Engine.Levels.Add(name);
 		public static void OpenURL(string url) => Engine.Urls.Add(url);
@@ -151,7 +151,10 @@ namespace UnityEngine
 		static Vector2 windowAt;
 
 		public delegate void WindowFunction(int id);
-		public static GUISkin skin { get; set; } = new GUISkin();
+		internal static GUISkin builtIn = new GUISkin();
+		static GUISkin chosen;
+		// Set to null: the default skin again.
+		public static GUISkin skin { get => chosen ?? builtIn; set => chosen = value; }
 		public static int depth { get; set; }
 
 		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text)
