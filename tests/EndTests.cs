@@ -268,42 +268,63 @@ public class EndTests
 	}
 
 	[Fact]
-	public void LevelNodeDrawsTheMapCatToItsCentre()
+	public void MapCatWalksWhereTappedAndLevelNodeDrawsItToItsCentre()
 	{
-		var mapCat = Scene.Thing("PlayerMap", "Untagged", new Vector3(1, 0.5f, 1));
+		level.cat.active = false;
+		var mapCat = Scene.Thing("PlayerMap", "Untagged", new Vector3(1, 0.5f, -1));
 		var tapper = mapCat.AddComponent<MapTap>();
-		tapper.check = hud;
-		var node = Scene.Thing("node", "Untagged", new Vector3(3, 0, 3));
+		var node = Scene.Thing("node", "Untagged", new Vector3(3, 0, -3));
 		node.collider.isTrigger = true;
 		node.AddComponent<AudioSource>().clip = Scene.Clip(1);
 		var center = node.AddComponent<centerPlayer>();
-		center.player = mapCat; center.smooth = 0.25f; center.levelName = "Level3";
-		center.levelButton = Holder("play");
-		var play = center.levelButton.AddComponent<ButtonReloadLevel>();
+		var play = Reload("play", new Vector3(-2, 0, -2));
+		play.loadElse = play.saveMapPos = true; play.mapCat = mapCat;
+		center.player = mapCat; center.smooth = 0.25f; center.levelName = "Level3"; center.levelButton = play.gameObject;
 		var other = Scene.Thing("node2", "Untagged", new Vector3(-3, 0, 3));
 		other.collider.isTrigger = true;
 		var center2 = other.AddComponent<centerPlayer>();
 		center2.player = mapCat; center2.smooth = 0.25f;
 		Engine.Step();
 		Assert.Equal(1.002f, mapCat.transform.position.x, 4);
+		level.Touch(node.transform.position, TouchPhase.Began);
+		Assert.Null(tapper.check);
+		level.Tap(node.transform.position);
+		Engine.Run(0.2f);
+		Assert.Same(node, tapper.check);
+		Assert.InRange(mapCat.transform.position.x, 1.7f, 2.2f);
+		Assert.Equal(mapCat.transform.position.x, -mapCat.transform.position.z, 2);
+		Assert.Equal(0.5f, mapCat.transform.position.y);
+
 		Engine.Contact(mapCat, node);
 		Assert.Equal(0, tapper.speed);
 		Assert.Null(tapper.check);
 		Assert.Equal("Level3", play.levelName);
-		Assert.InRange(mapCat.transform.position.x, 1.1f, 2.9f);
-		Engine.Run(0.25f);
-		Assert.Equal(new Vector3(3, 0.5f, 3), mapCat.transform.position);
+		var held = mapCat.transform.position;
+		level.Touch(new Vector3(0, Scene.Floor, -3), TouchPhase.Began);
+		level.Touch(new Vector3(0, Scene.Floor, -3), TouchPhase.Stationary);
+		Engine.SetTouches();
+		Assert.Equal(held, mapCat.transform.position);
+		Engine.Run(0.15f);
+		Assert.Equal(new Vector3(3, 0.5f, -3), mapCat.transform.position);
+		Engine.Run(1);
 		Assert.Equal(5, tapper.speed);
+		Assert.Equal(new Vector3(0, 0.5f, -3), mapCat.transform.position);
+		Assert.Null(tapper.check);
+		Assert.True(node.audio.isPlaying);
 
 		Engine.Contact(mapCat, other);
 		Engine.Separate(mapCat, other);
 		Engine.Run(0.25f);
 		Assert.Equal(5, tapper.speed);
 		Assert.True(mapCat.transform.position.x > -1);
-		Engine.Run(0.8f);
-		Assert.True(node.audio.isPlaying);
-		Engine.Run(0.1f);
 		Assert.False(node.audio.isPlaying);
+
+		Press(play.gameObject, TouchPhase.Ended);
+		var saved = new Vector3(PlayerPrefs.GetFloat("mapPosX"), PlayerPrefs.GetFloat("mapPosY"), PlayerPrefs.GetFloat("mapPosZ"));
+		Assert.Equal(0.5f, saved.y);
+		var next = Scene.Make("PlayerMap", Vector3.zero).AddComponent<MapTap>();
+		Engine.Step();
+		Assert.Equal(saved, next.transform.position);
 	}
 
 	[Fact]

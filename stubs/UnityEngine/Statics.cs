@@ -100,6 +100,7 @@ namespace UnityEngine
 		public static int GetInt(string key) => values.TryGetValue(key, out var v) && v is int i ? i : 0;
 		public static void SetFloat(string key, float value) => values[key] = value;
 		public static float GetFloat(string key) => values.TryGetValue(key, out var v) && v is float f ? f : 0;
+		public static bool HasKey(string key) => values.ContainsKey(key);
 	}
 
 	public static class Screen
