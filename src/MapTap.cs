@@ -8,7 +8,7 @@ public class MapTap : MonoBehaviour
 {
 	public float speed = 5;
 	public GameObject check;
-	public Vector3 targetLocation;
+	private Vector3 targetLocation;
 
 	// Puts the cat where the map button last saved it.
 	public void Start()
