@@ -40,9 +40,6 @@ public class NewBehaviourScript : MonoBehaviour
 		jumping = false;
 		boring = 0;
 		timer = 0;
-		
-		// Begins the Start loop, which samples movement every 0.1 s.
-		Restart();
 	}
 	/// <summary>
 	/// Runs one two-frame step (about 0.4 s, plus 0.1 s per blink) and then clears walking, so the
@@ -129,6 +126,8 @@ public class NewBehaviourScript : MonoBehaviour
 					yield return new WaitForSeconds (0.1f);
 					movex2 = player.transform.localPosition.x;
 				}
+				else
+					yield return new WaitForSeconds (0.1f);
 			}
 			float movey2 = transform.position.y;	
 			if(movey != movey2)

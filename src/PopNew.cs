@@ -17,6 +17,7 @@ public class PopNew : MonoBehaviour
 		windowRect.y = 130;
 		windowRect.width = 560;
 		windowRect.height = 240;
+		if(!audio.isPlaying)
 		audio.Play();
 		// Centres horizontally, e.g. width 1280 gives x = 640 - 280 = 360.
 		windowRect.x = (Screen.width / 2)-(windowRect.width / 2);
@@ -27,6 +28,7 @@ public class PopNew : MonoBehaviour
 	/// Deactivates once the clip has finished playing.
 	/// </summary>
 	public IEnumerator PlayClose () {
+		if(!audio.isPlaying)
 		audio.Play();
         yield return new WaitForSeconds(audio.clip.length);
 		gameObject.active = false;

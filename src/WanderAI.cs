@@ -350,7 +350,7 @@ public void Start()
 		{
 		
 		//agroTune is 2 and makes us move 1/2
-		int agroT=Random.Range(1, agroTune);
+		int agroT=Random.Range(1, agroTune + 1);
 		
 		if(agroT==1)
 		{

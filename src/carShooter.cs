@@ -181,13 +181,13 @@ public class carShooter : MonoBehaviour {
 			
 			 GameObject t = null;
 			foreach ( var t_iter in cars) { t = ( t_iter as GameObject);
-				if (t.transform.childCount > 0)alive = true;
+				if (t != null && t.transform.childCount > 0)alive = true;
 			}
 			foreach ( var t_iter_0 in otherCars) { t = ( t_iter_0 as GameObject);
-				if (t.transform.childCount > 0)alive = true;
+				if (t != null && t.transform.childCount > 0)alive = true;
 			}
 			
-			// A vehicle counts as beaten once it has no child objects.
+			// A vehicle counts as beaten once it has no child objects or is destroyed.
 			if (alive==false) {
 				oldKey.active = true;
 				zero.text = "1";

@@ -87,8 +87,8 @@ public class hurtPlayerOnTrigger : MonoBehaviour
 	}
 	  
 	/// <summary>
-	/// Waits one second, lifts the player to y = 10 for one second, then puts them back 0.001 above
-	/// their old height.
+	/// Waits one second, lifts the player to y = 10 (it falls from there), a second later puts them
+	/// back 0.001 above their old height.
 	/// </summary>
 	public virtual IEnumerator MovePlayer()
 	{

@@ -57,8 +57,8 @@ public class hurtSimpleTrigger : MonoBehaviour
 	}
 	  
 	/// <summary>
-	/// Lifts the player to y = 10 for one second and then puts them back 0.001 above their old
-	/// height.
+	/// Lifts the player to y = 10 (it falls from there) and a second later puts them back 0.001
+	/// above their old height.
 	/// </summary>
 	public virtual IEnumerator MovePlayer()
 	{

@@ -29,7 +29,7 @@ public class managerString : MonoBehaviour {
                 if (trailer.time > 20) {
                     trailer.time = 19;
                 }
-                if (trailer.time < 20) {
+                else if (trailer.time < 20) {
                     trailer.time = trailer.time - 1;
                 }
                 if (trailer.time < 1) {

@@ -16,12 +16,13 @@ public class playRandomSound : MonoBehaviour {
     }
 
     public virtual IEnumerator Main() {
-        // The loop only goes on while nothing is playing, so a clip that lasts past the wait ends
-        // the loop.
-        while (!audio.isPlaying) {
-            // The int Range leaves out its max, so every clip in sounds can be picked.
-            audio.clip = sounds[Random.Range(0, sounds.Length)];
-            audio.Play();
+        // A clip that lasts past the wait plays out; the next one comes after a later wait.
+        while (true) {
+            if (!audio.isPlaying) {
+                // The int Range leaves out its max, so every clip in sounds can be picked.
+                audio.clip = sounds[Random.Range(0, sounds.Length)];
+                audio.Play();
+            }
             // The int Range leaves out maxWait, so the longest wait is maxWait minus 1.
             yield return new WaitForSeconds(Random.Range(minWait, maxWait));
         }

@@ -121,8 +121,8 @@ public class squidShipDamage : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Lifts the player to y = 10 for one second, then returns it, finishing 0.001 above the start
-	/// height.
+	/// Lifts the player to y = 10 (it falls from there), a second later returns it, finishing 0.001
+	/// above the start height.
 	/// </summary>
 	public virtual IEnumerator MovePlayer()
 	{

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 [System.Serializable]
 public class tapcontrol : MonoBehaviour {
@@ -255,8 +256,8 @@ public class tapcontrol : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Started from Update for every single-tap touch, so several copies can run at once; the glide
-	/// loops yield and can overlap later taps.
+	/// Started from Update every frame, so several copies can run at once; the glide loops yield
+	/// and can overlap later taps.
 	/// </summary>
 	IEnumerator CharacterControl()
 	{
@@ -264,8 +265,8 @@ public class tapcontrol : MonoBehaviour {
 		int count = Input.touchCount;
 		if( count == 1 ) {
 			Touch touch = Input.GetTouch( 0 );
-			// Acts on moved or held touches, not on the frame the touch begins.
-			if( touch.phase != TouchPhase.Began ) {
+			// Acts on moved or held single-tap touches, not on the frame the touch begins.
+			if( touch.phase != TouchPhase.Began && touch.tapCount == 1 ) {
 				
 				Ray ray = cam.ScreenPointToRay(new Vector3(touch.position.x, touch.position.y));
 				RaycastHit hit;
@@ -445,7 +446,9 @@ public class tapcontrol : MonoBehaviour {
 			
 			movement.y = 0;
 			var dist = movement.magnitude;
-			
+			// The walk ends with the step that reaches the target.
+			if (dist <= speed * Time.deltaTime)
+				moving = false;
 			movement = movement.normalized * speed;
 		}
 		
@@ -480,11 +483,11 @@ public class tapcontrol : MonoBehaviour {
 		Touch touchMine = new Touch();
 		var touches = Input.touches;
 		var i = 0;
+		StartCoroutine(CharacterControl());
 		while (i < count) {
 			touchMine = touches[i];
 			if (touchMine.tapCount == 1)
 			{
-				StartCoroutine(CharacterControl());
 				shot = false;
 			}
 			else {}
@@ -655,7 +658,7 @@ public IEnumerator DropItems()
 	// left for the star release below.
 	if (heldItem == null && ninjaBool == false)
 	{
-		foreach (Transform childTransform in transform)
+		foreach (Transform childTransform in transform.Cast<Transform>().ToArray())
 		{
 			if (childTransform.gameObject.rigidbody != null)
 			{
@@ -669,7 +672,7 @@ public IEnumerator DropItems()
 	else {}
 	if (heldItem == null && ninjaBool == m)
 	{
-		foreach (Transform childTransform in transform)
+		foreach (Transform childTransform in transform.Cast<Transform>().ToArray())
 		{
 			if (childTransform.gameObject.rigidbody != null && childTransform.gameObject.name != "ninjaStar")
 			{

@@ -21,9 +21,21 @@ public class CatTests
 		Assert.Equal(-4, level.cat.transform.position.x, 4);
 		level.Touch(spot, TouchPhase.Stationary);
 		Assert.Equal(Step - 4, level.cat.transform.position.x, 3);
-		for (int i = 0; i < 60; i++) level.Touch(spot, TouchPhase.Stationary);
+		Engine.SetTouches();
+		Engine.Step();
+		Assert.Equal(2 * Step - 4, level.cat.transform.position.x, 3); // on after the finger lifts
+		var finger = new Touch { phase = TouchPhase.Stationary, tapCount = 1 };
+		Engine.SetTouches(finger, finger);
+		Engine.Step();
+		Assert.Equal(3 * Step - 4, level.cat.transform.position.x, 3); // one step a frame with two fingers
+		Engine.SetTouches();
+		level.cat.transform.position += Vector3.up;
+		Engine.Run(1);
 		Assert.True(Flat(level.cat, spot) <= Step + 1e-3f);
-		Assert.Equal(0.630005f, level.cat.transform.position.y, 4);
+		Assert.Equal(0.630005f, level.cat.transform.position.y, 4); // it fell back to the floor
+		var stop = level.cat.transform.position;
+		Engine.Step();
+		Assert.Equal(stop, level.cat.transform.position);
 	}
 
 	[Fact]
@@ -300,17 +312,28 @@ public class CatTests
 	}
 
 	[Fact]
+	public void PosesSampleOnceEveryTenthOfASecondEvenOnAPlatformWithNoPlayer()
+	{
+		var level = new CatLevel();
+		level.cat.name = "Hero";
+		level.poses.platformBool = true;
+		Random.seed = 5;
+		Engine.Run(1);
+		Assert.InRange(level.poses.boring, 5, 10);
+	}
+
+	[Fact]
 	public void RisingCatShowsTheJumpPoseUntilItLands()
 	{
 		var level = new CatLevel();
 		Engine.Run(0.5f);
-		for (int i = 0; i < 30; i++)
+		for (int i = 0; i < 10; i++)
 		{
-			level.cat.transform.position += new Vector3(0, 0.05f, 0);
+			level.cat.transform.position += new Vector3(0, 0.5f, 0);
 			Engine.Step();
 		}
 		Assert.True(level.poses.jumpM.enabled);
-		Engine.Run(0.5f);
+		Engine.Run(1.5f); // it falls back to the floor
 		Assert.False(level.poses.jumpM.enabled);
 		Assert.True(level.poses.standM.enabled || level.poses.standBM.enabled);
 	}

@@ -63,6 +63,7 @@ public class HazardTests
 		Object.Destroy(still.GetComponent<Rigidbody>());
 		Engine.Run(0.5f);
 		Assert.True(still.dead);
+		Assert.NotEqual(chaser.transform.position.x, chaser.transform.position.z); // a tune of 2 wanders half the time
 	}
 
 	[Fact]
@@ -214,8 +215,8 @@ public class HazardTests
 		Engine.Step();
 		Engine.Contact(level.cat, spike.gameObject);
 		Assert.Equal(1 - Hit, Health);
-		Engine.Run(1.01f);
-		Assert.Equal(10, level.cat.transform.position.y);
+		for (int i = 0; i < 70 && level.cat.transform.position.y < 1; i++) Engine.Step();
+		Assert.Equal(10, level.cat.transform.position.y); // lifted, then it falls
 		Engine.Contact(level.cat, spike.gameObject);
 		Assert.Equal(1 - Hit, Health);
 		Engine.Run(1);

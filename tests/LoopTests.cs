@@ -169,7 +169,7 @@ public class LoopTests
 		fader.wait = 0.5f; fader.fade = true;
 		var radio = Add<playRandomSound>("radio");
 		radio.gameObject.AddComponent<AudioSource>();
-		radio.sounds = new[] { Scene.Clip(0.5f), Scene.Clip(0.5f) };
+		radio.sounds = new[] { Scene.Clip(1.5f), Scene.Clip(1.5f) };
 		radio.minWait = 1; radio.maxWait = 2;
 		Add<enemyMouth>("mouth");
 		Engine.Step();
@@ -186,6 +186,7 @@ public class LoopTests
 		Assert.InRange(trail.time, 1, 18);
 		Engine.Run(2.1f);
 		Assert.Equal(1, fader.audio.volume);
+		Assert.True(radio.audio.isPlaying); // the next clip, after one that outlasted its wait
 		Assert.Equal(new[] { "shooter active!", "shooter active!" }, Engine.Lines.Take(2));
 	}
 

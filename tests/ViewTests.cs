@@ -189,6 +189,7 @@ public class ViewTests
 		Assert.True(pop.active);
 		Engine.Run(0.2f);
 		Assert.False(pop.active);
+		Assert.False(pop.audio.isPlaying); // played through once
 		Engine.Run(6);
 		Assert.False(pop);
 
