@@ -2,7 +2,7 @@ using UnityEngine;
 using Func = System.Func<int>;
 using Xunit;
 
-/// <summary>Things the puck breaks, J14 to J16: each scores once, and only for a puck.</summary>
+/// <summary>Things the puck breaks: each scores once, and only for a puck.</summary>
 public class BreakTests
 {
 	readonly TextMesh score, scoreF, goal, complete;

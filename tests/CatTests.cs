@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The cat's jobs, J1 to J9.</summary>
+/// <summary>The cat's jobs.</summary>
 public class CatTests
 {
 	const float Step = 5 / 60f; // the cat's walk in one frame at speed 5

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Level end, buttons and the map, J17 to J24.</summary>
+/// <summary>Level end, buttons and the map.</summary>
 public class EndTests
 {
 	readonly CatLevel level = new CatLevel();

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Hazards and health, J10 to J13: the cat's level with a full bar and a hidden game over.</summary>
+/// <summary>Hazards and health: the cat's level with a full bar and a hidden game over.</summary>
 public class HazardTests
 {
 	const float Hit = 1 / 16f;

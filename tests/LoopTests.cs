@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Loops, set-up scripts and contact helpers, J34 to J36.</summary>
+/// <summary>Loops, set-up scripts and contact helpers.</summary>
 public class LoopTests
 {
 	public LoopTests() => Engine.Reset();

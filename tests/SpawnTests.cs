@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Spawning, choosing, shattering, text and effects, J29 to J33.</summary>
+/// <summary>Spawning, choosing, shattering, text and effects.</summary>
 public class SpawnTests
 {
 	public SpawnTests() => Engine.Reset();

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Camera, dialogs and windows, J25 to J28.</summary>
+/// <summary>Camera, dialogs and windows.</summary>
 public class ViewTests
 {
 	[Fact]
