@@ -33,7 +33,6 @@ public class GameOverFinish : MonoBehaviour
 	}
 	public IEnumerator Main () 
 	{
-		bool ip=true;
 		for(var a=0; a<inactives.Length; a++)
 		{
 			if(inactives[a]!=null)
@@ -83,9 +82,9 @@ public class GameOverFinish : MonoBehaviour
 		while(jumpee.transform.parent!=null){//while still being flung
 		if(!redBlack)
 		sh=sh+.1f;//static var or self counter, whatever, 10x .1 sec wait = 1sec counter..
-		// ip is always true, so this line means "if redBlack". With the line above, sh climbs by
-		// 0.1 per pass to 1, then falls back to 0, swinging the background between black and cyan.
-		if(redBlack==ip)
+		// With the line above, sh climbs by 0.1 per pass to 1, then falls back to 0, swinging the
+		// background between black and cyan.
+		if(redBlack)
 		sh=sh-.1f;
 		if(sh>=1)
 		{

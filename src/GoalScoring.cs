@@ -90,7 +90,6 @@ public class GoalScoring : MonoBehaviour
 	}
 	public IEnumerator Main () 
 	{
-		bool ip=true;
 		// The score objects are looked up by name after this delay. Find returns null for inactive
 		// or missing objects, and the next lines would then throw.
 		yield return new WaitForSeconds(2);
@@ -179,9 +178,9 @@ public class GoalScoring : MonoBehaviour
 		while(jumpee.transform.parent!=null){//while still being flung
 		if(!redBlack)
 		sh=sh+.1f;//static var or self counter, whatever, 10x .1 sec wait = 1sec counter..
-		// ip is always true. At each end of the 0 to 1 sweep the loop holds for a random 1 to 3
+		// At each end of the 0 to 1 sweep the loop holds for a random 1 to 3
 		// seconds before turning back, which stretches the colour cycle.
-		if(redBlack==ip)
+		if(redBlack)
 		sh=sh-.1f;
 		
 		

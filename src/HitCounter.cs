@@ -52,11 +52,10 @@ public class HitCounter : MonoBehaviour{
  
  
 	public IEnumerator TapIt() {
-		bool s = true;
 				
 		// Mid-section break-up: frees the points object, shows the replacement, swaps each dummy
 		// for a pilot, then removes this object.
-		if(hit >= maxHit && midSection == s){
+		if(hit >= maxHit && midSection){
 			if(midPoints != null){
 				midPoints.transform.parent = null;
 				midPoints.transform.eulerAngles = new Vector3(90,-180, 0);
@@ -95,7 +94,7 @@ public class HitCounter : MonoBehaviour{
 			Destroy(this.gameObject);
 		}
 		
-		if(hit >= maxHit && tentacles == s){
+		if(hit >= maxHit && tentacles){
 			
 			if(pointsE != null){
 				pointsE.transform.parent = null;
@@ -132,7 +131,6 @@ public class HitCounter : MonoBehaviour{
  
 public IEnumerator HitEffect(){
 
-		bool g = true;
 		foreach(Component c in children){
 			// Flashes every renderer with the hit tint at once.
 			if((Renderer)c != null)
@@ -140,7 +138,7 @@ public IEnumerator HitEffect(){
 				
 			// Shake starts only on the final-damage stage, and again for every child since it sits
 			// inside the loop.
-			if(finalDamage == g && shake != true){
+			if(finalDamage && shake != true){
 				StartCoroutine( ShakeIt() );
 				if(stubborn != null)
 					stubborn.renderer.material.SetColor("_TintColor", new Color(0.37f,0,0,0.50f) );

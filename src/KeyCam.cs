@@ -11,10 +11,9 @@ public class KeyCam : MonoBehaviour{
 
 
 void Awake() {
-		bool s = true;
-		((SimpleCam)CamStand.GetComponent(typeof(SimpleCam))).lerping = s;
+		((SimpleCam)CamStand.GetComponent(typeof(SimpleCam))).lerping = true;
 		
-		if(roofBool == s)
+		if(roofBool)
 			StartCoroutine( RoofHideAndShow() );
 			
 }

@@ -12,7 +12,6 @@ public class SimpleAO : MonoBehaviour
 	public	 bool						alwaysOn;
 	public	IEnumerator	Main ()
 	{
-		bool t = true;	
 
 		player 	= GameObject.Find("PlayerMap");
 		while(player != null)
@@ -22,7 +21,7 @@ public class SimpleAO : MonoBehaviour
 			yield return	new WaitForSeconds(0.2f);
 			Vector3 pPos2 = player.transform.position;
 			// With alwaysOn, the player counts as moving unless it sits exactly at the origin.
-			if(alwaysOn == t)
+			if(alwaysOn)
 				pPos2 = new Vector3(0,0,0);
 								
 			if(pPos != (pPos2))
@@ -39,7 +38,7 @@ public class SimpleAO : MonoBehaviour
 						
 
 				
-				if(stand.active == t)
+				if(stand.active)
 				{
 					stand.active = false;
 					step1.active = true;
@@ -48,7 +47,7 @@ public class SimpleAO : MonoBehaviour
 				
 				// stepped allows one switch per tick, but coming from stand this block also fires,
 				// so the first walking tick lands on step2.
-				if(step1.active == t && !(stepped))
+				if(step1.active && !(stepped))
 				{
 					stand.active = false;
 					step1.active = false;
@@ -56,7 +55,7 @@ public class SimpleAO : MonoBehaviour
 					stepped = true;
 				}
 				
-				if(step2.active == t && !(stepped))
+				if(step2.active && !(stepped))
 				{
 					stand.active = false;
 					step1.active = true;

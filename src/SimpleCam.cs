@@ -18,9 +18,8 @@ public class SimpleCam : MonoBehaviour
 	
 	public	IEnumerator	StyledWait()
 	{
-		bool t = true;
 		
-		if(lerpCheck == t)
+		if(lerpCheck)
 		{
 			lerpCheck = false;
 			yield return	new WaitForSeconds(1);
@@ -31,15 +30,14 @@ public class SimpleCam : MonoBehaviour
 	
 	public	void	LateUpdate ()
 	{
-		bool t = true;	
 		
 		if(lerping == false)
 			thisTransform.position = targetTransform.position;
 			
 	
 			
-		if(lerping == t)
-		if (lerpDestroy == t)
+		if(lerping)
+		if (lerpDestroy)
 		{
 			lerping = false;
 			return;
@@ -47,7 +45,7 @@ public class SimpleCam : MonoBehaviour
 
 
 			
-		if(lerping == t && lerpDestroy != t)
+		if(lerping && !lerpDestroy)
 		{
 			if(transform.position == key.transform.position)
 			{				
@@ -62,7 +60,7 @@ public class SimpleCam : MonoBehaviour
 			if(!lerpCheck)
 				transform.position = Vector3.MoveTowards(transform.position, key.transform.position, 1);
 				
-			if(lerpCheck == t)
+			if(lerpCheck)
 				StartCoroutine(StyledWait());
 		}
 

@@ -55,10 +55,9 @@ public class ButtonBasic : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void OnApplicationPause(bool pauseStatus)
     {
-        bool yy = true;
-        if (menuBool == yy)
+        if (menuBool)
         {
-            if (pauseStatus == yy)
+            if (pauseStatus)
             {
                 StartCoroutine_Auto(SeeAbout());
                 musicBox.audio.Pause();
@@ -89,21 +88,20 @@ public class ButtonBasic : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual System.Collections.IEnumerator SeeAbout()
     {
-        bool yy = true;
         if (!home.active)
         {
             audio.Play();
-            if (dialogBool == yy)
+            if (dialogBool)
             {
                 tapcontrol pt = (tapcontrol) optPlayer.GetComponent(typeof(tapcontrol));
                 pt.speed = 6;
                 ((SimpleCam) optCam.GetComponent(typeof(SimpleCam))).targetTransform = optPlayer;
-                if (laserLevel == yy && pt.ninjaBool == yy)
+                if (laserLevel && pt.ninjaBool)
                 {
                     pt.laserBool = true;
                 }
             }
-            if (okBool == yy && audio.isPlaying)
+            if (okBool && audio.isPlaying)
             {
                 // With okBool the hide step waits out the whole click sound, so objects vanish
                 // only after it ends.
@@ -115,14 +113,14 @@ public class ButtonBasic : UnityEngine.MonoBehaviour
             {
                 if (activeList[i] != null)
                 {
-                    if (pActive == yy)
+                    if (pActive)
                     {
                         if (!dialogBool)
                         {
                             activeList[i].active = true;
                         }
                         // In dialog mode the "!GUImap" object is skipped, so it stays hidden.
-                        if (dialogBool == yy && activeList[i].name != "!GUImap")
+                        if (dialogBool && activeList[i].name != "!GUImap")
                         {
                             activeList[i].active = true;
                         }
@@ -135,11 +133,11 @@ public class ButtonBasic : UnityEngine.MonoBehaviour
                     }
                 }
             }
-            if (musicOnBool == yy && !musicBox.audio.isPlaying)
+            if (musicOnBool && !musicBox.audio.isPlaying)
             {
                 musicBox.audio.Play();
             }
-            if (effectPSpeed == yy)
+            if (effectPSpeed)
             {
                 UnityEngine.GameObject playerObj = UnityEngine.GameObject.Find("Player");
                 ((tapcontrol) playerObj.GetComponent(typeof(tapcontrol))).speed = 6;
@@ -153,13 +151,13 @@ public class ButtonBasic : UnityEngine.MonoBehaviour
             {
                 if (inactiveList[j] != null)
                 {
-                    if (pInactive == yy)
+                    if (pInactive)
                     {
                         inactiveList[j].active = false;
                         // Stops the game clock; this is the pause path, so any later
                         // WaitForSeconds in scene coroutines freezes until timeScale returns to 1.
                         UnityEngine.Time.timeScale = 0;
-                        if (menuBool == yy)
+                        if (menuBool)
                         {
                             musicBox.audio.Pause();
                         }

@@ -84,10 +84,9 @@ public class ButtonReloadLevel : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void OnApplicationPause(bool pauseStatus)
     {
-        bool yy = true;
-        if (linkBool == yy)
+        if (linkBool)
         {
-            if (pauseStatus == yy)
+            if (pauseStatus)
             {
                 return;
             }
@@ -98,17 +97,16 @@ public class ButtonReloadLevel : UnityEngine.MonoBehaviour
 
     public virtual System.Collections.IEnumerator SeeAbout()
     {
-        bool yy = true;
         // Set first so LateUpdate stops following the target and ignores further touches while
         // this runs.
         done = true;
         // A name shorter than 4 characters counts as unset, so nothing loads; done stays true, so
         // the button stays dead.
-        if (loadElse == yy && levelName.Length < 4)
+        if (loadElse && levelName.Length < 4)
         {
             yield break;
         }
-        if (linkBool == yy && !linkOnce)
+        if (linkBool && !linkOnce)
         {
             linkOnce = true;
             if (audio.clip != null && audio.clip.name == "retroBeep" && !audio.isPlaying)
@@ -128,7 +126,7 @@ public class ButtonReloadLevel : UnityEngine.MonoBehaviour
             {
                 UnityEngine.Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.game");
             }
-            if (this.twitter == yy)
+            if (this.twitter)
             {
                 UnityEngine.Application.OpenURL("https://twitter.com/intent/user?screen_name=ExampleStudio");
             }
@@ -136,7 +134,7 @@ public class ButtonReloadLevel : UnityEngine.MonoBehaviour
         }
         if (!linkBool)
         {
-            if (mapBool == yy)
+            if (mapBool)
             {
                 jump.active = true;
             }
@@ -160,7 +158,7 @@ public class ButtonReloadLevel : UnityEngine.MonoBehaviour
                     inactiveList[i].SetActiveRecursively(false);
                 }
             }
-            if (saveMapPos == yy)
+            if (saveMapPos)
             {
                 UnityEngine.PlayerPrefs.SetFloat("mapPosX", mapCat.transform.position.x);
                 UnityEngine.PlayerPrefs.SetFloat("mapPosY", mapCat.transform.position.y);
@@ -243,7 +241,7 @@ public class ButtonReloadLevel : UnityEngine.MonoBehaviour
                 // Reloads the same scene by its index.
                 UnityEngine.Application.LoadLevelAsync(UnityEngine.Application.loadedLevel);
             }
-            if (loadElse == yy)
+            if (loadElse)
             {
                 UnityEngine.Application.LoadLevelAsync(levelName);
             }

@@ -53,14 +53,13 @@ public class CarDestroy : UnityEngine.MonoBehaviour
 
     public virtual void OnTriggerExit(UnityEngine.Collider collision)
     {
-        bool yy = true;
         if (myShooter != null)
         {
             // Only layer 9 leaving the trigger matters; with aa set the shooter is dropped,
             // otherwise it fires again.
             if (collision.gameObject.layer == 9)
             {
-                if (myShooter.aa == yy)
+                if (myShooter.aa)
                 {
                     this.myShooter = null;
                 }

@@ -161,13 +161,12 @@ public class carShooter : MonoBehaviour {
 	 /// </summary>
 	 public virtual System.Collections.IEnumerator  BooleanTime ()
 	{
-		bool visbool = true;
 		
 		yield return new WaitForSeconds(destTime);
 		aa = true;
 		
 		
-		if (defeatAll == visbool) {
+		if (defeatAll) {
 			yield return new WaitForSeconds(0.5f);
 			
 			// Takes the other shooter's list at this moment; vehicles it fires later are not

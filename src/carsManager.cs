@@ -20,7 +20,6 @@ public class carsManager : MonoBehaviour {
  public virtual void OnTriggerEnter (Collider other)
 	{
 	
-		 bool visbool = true;
 	 GameObject t = null;
 		
 		carShooter n = null;
@@ -32,7 +31,7 @@ public class carsManager : MonoBehaviour {
 	if (other.gameObject.name == "Player") {
 	
 		
-	if (newShooters == visbool) {
+	if (newShooters) {
 		
 		foreach ( var t_iter in shooters) { t = ( t_iter as GameObject);
 			t.active = true;
@@ -40,7 +39,7 @@ public class carsManager : MonoBehaviour {
 		
 	}
 	
-	if (turnOffSome == visbool) {
+	if (turnOffSome) {
 	
 	foreach ( var n_iter in turnOffs) { n = ( n_iter as carShooter);
 		foreach ( var z_iter in n.cars) { z = ( z_iter as GameObject);
@@ -50,7 +49,7 @@ public class carsManager : MonoBehaviour {
 	}
 	}
 	
-	if (turnOnSome == visbool) {
+	if (turnOnSome) {
 	
 	foreach ( var n_iter_0 in turnOns) { n = ( n_iter_0 as carShooter);
 		foreach ( var z_iter_0 in n.cars) { z = ( z_iter_0 as GameObject);

@@ -10,12 +10,11 @@ public class changeColorTextMesh : MonoBehaviour {
 	
  public virtual void Main ()
 	{
-		 bool visbool = true;
 		
 		// randomized picks a random opaque RGB instead of myColor.
 		if (randomized == false) renderer.material.color = myColor;
 		
-		if (randomized == visbool) renderer.material.color = new Color(UnityEngine.Random.Range(0,1.0f), UnityEngine.Random.Range(0,1.0f), UnityEngine.Random.Range(0,1.0f));
+		if (randomized) renderer.material.color = new Color(UnityEngine.Random.Range(0,1.0f), UnityEngine.Random.Range(0,1.0f), UnityEngine.Random.Range(0,1.0f));
 		
 	}
 }

@@ -11,9 +11,8 @@ public bool fade;
 /// After wait seconds, either plays at once or ramps volume from 0 to 1 in ten steps of 0.1.
 /// </summary>
 public virtual IEnumerator Main () {	
-	bool t = true;
 	yield return new WaitForSeconds(wait);
-	if (fade == t){
+	if (fade){
 	audio.volume = 0;
 	audio.Play();
 	// Each step lasts 0.2 seconds, so the full fade takes 2 seconds.

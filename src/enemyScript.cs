@@ -16,9 +16,8 @@ public bool dsyncBool;
 /// from flipping in step.
 /// </summary>
 public virtual IEnumerator Main () {
-	bool sync = true;
 	
-	if (dsyncBool == sync)
+	if (dsyncBool)
 	f += Random.Range(0.0f,.012f);
 	 
 	while(true){

@@ -46,8 +46,7 @@ public class EnemySpawnScript : UnityEngine.MonoBehaviour
 
     public virtual void OnTriggerEnter(UnityEngine.Collider other)
     {
-        bool yy = true;
-        if (destructBool == yy)
+        if (destructBool)
         {
             // With destructBool about one trigger in three is ignored, since Range(0, 3) yields
             // 0–2.
@@ -60,7 +59,7 @@ public class EnemySpawnScript : UnityEngine.MonoBehaviour
         if (other.gameObject.name == "spawnRing" && this.unique == null)
         {
             // No respawn while the last tracked body of the previous spawn is still active.
-            if (this.uniqueDead != null && uniqueDead.active == yy)
+            if (this.uniqueDead != null && uniqueDead.active)
             {
                 return;
             }
@@ -69,15 +68,15 @@ public class EnemySpawnScript : UnityEngine.MonoBehaviour
                 // By default the spawn keeps the prefab's own y; optTransform uses this object's
                 // full position instead.
                 if (!optTransform) this.unique = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(spawn, new UnityEngine.Vector3(transform.position.x, spawn.transform.position.y, transform.position.z), UnityEngine.Quaternion.Euler(this.eulerQ));
-                if (optTransform == yy) this.unique = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(spawn, new UnityEngine.Vector3(transform.position.x, transform.position.y, transform.position.z), UnityEngine.Quaternion.Euler(this.eulerQ));
-                if (this.timedRelease == yy && !timeOut)
+                if (optTransform) this.unique = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(spawn, new UnityEngine.Vector3(transform.position.x, transform.position.y, transform.position.z), UnityEngine.Quaternion.Euler(this.eulerQ));
+                if (this.timedRelease && !timeOut)
                 {
                     StartCoroutine_Auto(Throttle());
                 }
             }
             // onlyOne destroys the spawner after the end of this frame, so the body tracking below
             // still runs.
-            if (this.onlyOne == yy)
+            if (this.onlyOne)
             {
                 UnityEngine.Object.Destroy(gameObject);
             }

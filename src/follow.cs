@@ -89,7 +89,6 @@ public virtual IEnumerator Main () {
 	controller = GetComponent<CharacterController>();
 	pController = player.GetComponent<CharacterController>();
 	
-	bool inter = true;
 
 while(true){ 
 	
@@ -128,7 +127,7 @@ while(true){
 				audio.Play();			
 				}
 				
-			if (purrz == 2 && audio.isPlaying == inter)
+			if (purrz == 2 && audio.isPlaying)
 				audio.loop = false;
 	
 	}

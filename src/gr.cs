@@ -10,7 +10,6 @@ public class gr : MonoBehaviour
 
 	public virtual void Go()
 	{
-		bool a = true;
 
 		if (!bigBounce)
 		{
@@ -24,7 +23,7 @@ public class gr : MonoBehaviour
 
 		}
 
-		if (bigBounce == a)
+		if (bigBounce)
 		{
 			if (i > 30 && transform.localScale != new Vector3(1.9f,1.9f,1.9f))
 					transform.localScale = new Vector3(1.9f,1.9f,1.9f);
@@ -45,8 +44,7 @@ public class gr : MonoBehaviour
 
 	public virtual void Main()
 	{
-		bool a = true;
 		// Starting at 30 puts this object in the opposite phase to those starting at 0.
-		if (reversi == a) i = 30;
+		if (reversi) i = 30;
 	}
 }

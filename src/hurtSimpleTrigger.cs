@@ -26,16 +26,14 @@ public class hurtSimpleTrigger : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerEnter( Collider collision )
 	{
-		bool G = true;
 		string whatIs = collision.gameObject.name;
-		// G is just true, so this only checks isWater.
-		if(isWater == G && collision.gameObject.tag == "puck"){
+		if(isWater && collision.gameObject.tag == "puck"){
 			Instantiate(splash,collision.transform.position,Quaternion.Euler(0,Random.Range(0,360),0));
 		}
 		if(collision.gameObject.name == "Player" && collision.gameObject.tag != "puck"){
 			m = collision.gameObject;
 			if(!gameOver.active){
-				if(isWater == G){
+				if(isWater){
 					StartCoroutine( TempBlue() );
 				}
 				Go();
@@ -83,7 +81,6 @@ public class hurtSimpleTrigger : MonoBehaviour
 	  
 	public virtual void Go()
 	{
-	bool T = true;
 	// The hurt sound playing on rootAudio acts as the cooldown between hits.
 	if(!rootAudio.audio.isPlaying){
 	Handheld.Vibrate();
@@ -93,7 +90,7 @@ public class hurtSimpleTrigger : MonoBehaviour
 	int _tmp1 = 0;
 	_tmp0.y = _tmp1;
 	hurtP.transform.localPosition = _tmp0;
-		if(isWater == T){
+		if(isWater){
 		if(m!=null){
 			if(m.transform.parent != null){
 				// On water the player is unparented before the splash, so they no longer move with

@@ -20,15 +20,13 @@ public class laserStyle : MonoBehaviour {
     /// Bursts begin hidden and are only shown by Burst.
     /// </summary>
     public virtual void Awake() {
-        bool t = true;
-        if (burstBool == t) {
+        if (burstBool) {
             laserBurst.active = false;
             laserBurst2.active = false;
         }
     }
 
     public virtual IEnumerator Burst() {
-        bool t = true;
         // Needs an AudioSource on this object.
         audio.clip = hitSound;
         audio.Play();
@@ -36,7 +34,7 @@ public class laserStyle : MonoBehaviour {
         Destroy(constantForce);
         Destroy(rigidbody);
         collider.enabled = false;
-        if (burstBool == t) {
+        if (burstBool) {
             renderer.enabled = false;
             laserBurst.active = true;
             yield return new WaitForSeconds(0.2f);

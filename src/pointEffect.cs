@@ -24,7 +24,6 @@ public class pointEffect : MonoBehaviour {
     }
 
     public virtual IEnumerator Main() {
-        bool t = true;
         // Unparented effects stay at their world spot instead of following the parent.
         if (myParent == false) {
             transform.parent = null;
@@ -33,7 +32,7 @@ public class pointEffect : MonoBehaviour {
         // that.
         yield return new WaitForSeconds(freezeTime);
         Destroy(gameObject, killTime);
-        if (myScaleRand == t) {
+        if (myScaleRand) {
             // Adds up to 0.2 to the growth per tick, so 1.02 can become as much as 1.22.
             myScale = myScale + Random.Range(0, 0.2f);
         }
@@ -58,7 +57,7 @@ public class pointEffect : MonoBehaviour {
                 Vector3 v7;
                 transform.localPosition = v7 = v6;
             }
-            if (myParent == t) {
+            if (myParent) {
                 float f22;
                 float f19 = f22 = transform.localPosition.y + myMove;
                 Vector3 v8;

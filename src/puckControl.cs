@@ -47,10 +47,9 @@ public class puckControl : MonoBehaviour {
     }
 
     public virtual void OnTriggerEnter(Collider coll) {
-        bool t = true;
         // This first block plays a sound only when shurBool is set and the other object is not
         // ground, a wall or another puck.
-        if (shurBool == t && coll.gameObject != other && coll.gameObject.tag != "walls" && coll.gameObject.tag != "ground" && coll.gameObject.tag != "puck" && coll.gameObject.GetComponent(typeof(puckControl)) == null && this.audio != null && this.audio.enabled == t && gameObject.tag == "puck") {
+        if (shurBool && coll.gameObject != other && coll.gameObject.tag != "walls" && coll.gameObject.tag != "ground" && coll.gameObject.tag != "puck" && coll.gameObject.GetComponent(typeof(puckControl)) == null && this.audio != null && this.audio.enabled && gameObject.tag == "puck") {
             // Range 0 to 2 on ints gives 0 or 1, so A and B are equally likely.
             int i = Random.Range(0, 2);
             if (i == 0) {
@@ -64,7 +63,7 @@ public class puckControl : MonoBehaviour {
         }
         // This block has none of those filters, so any trigger except the player plays a sound;
         // with both blocks true the second clip replaces the first.
-        if (coll.gameObject != other && this.audio != null && this.audio.enabled == t && gameObject.tag == "puck") {
+        if (coll.gameObject != other && this.audio != null && this.audio.enabled && gameObject.tag == "puck") {
             int i2 = Random.Range(0, 2);
             if (i2 == 0) {
                 this.audio.clip = soundA;
@@ -78,7 +77,6 @@ public class puckControl : MonoBehaviour {
     }
 
     public virtual IEnumerator SparkIt() {
-        bool t = true;
         isSparking = true;
         int i;
         int i4 = i = Random.Range(0, 360);
@@ -87,7 +85,7 @@ public class puckControl : MonoBehaviour {
         v5.y = v.y = i4;
         Vector3 v6;
         spark.transform.localEulerAngles = v6 = v5;
-        if (this.audio != null && this.audio.enabled == t) {
+        if (this.audio != null && this.audio.enabled) {
             // Range 0 to 1 on ints always gives 0, so soundC plays every time.
             int i5 = Random.Range(0, 1);
             if (i5 == 0) {

@@ -11,9 +11,8 @@ public class refirePlatform : MonoBehaviour {
     }
 
     public virtual void OnTriggerExit(Collider collision) {
-        bool t = true;
         if (myShooter != null && collision.gameObject.layer == 9) {
-            if (myShooter.aa == t) {
+            if (myShooter.aa) {
                 // Once aa is set the shooter is dropped, and this trigger does nothing from then
                 // on.
                 myShooter = null;

@@ -15,7 +15,6 @@ public class sayScript : MonoBehaviour {
     }
 
     public virtual IEnumerator OnTriggerEnter(Collider other) {
-        bool t = true;
         // Each player entry restarts the display; an earlier timer can still hide the text early.
         if (other.gameObject.name == "Player") {
             ((TextMesh)g.GetComponent(typeof(TextMesh))).text = a;
@@ -26,7 +25,7 @@ public class sayScript : MonoBehaviour {
             g.active = false;
             g2.active = false;
             // With dest set, removing collider and script makes this a one-time message.
-            if (dest == t) {
+            if (dest) {
                 if (collider != null) {
                     Destroy(collider);
                 }

@@ -18,12 +18,11 @@ public class scoreReport : MonoBehaviour
 
 	public virtual IEnumerator OnTriggerEnter(Collider other)
 	{
-		bool i = true;
 	    string n = other.gameObject.name;
 	    
 	    // In demo mode only the object named "2" shows its title, with the demo text and link
 	    // instead of a score.
-	    if (demo == i && n == "2")
+	    if (demo && n == "2")
 	    {
 		    yield return new WaitForSeconds(1);
 		    GUImap1.active = true;
@@ -66,12 +65,11 @@ public class scoreReport : MonoBehaviour
 
 	public virtual void OnTriggerExit(Collider other)
 	{
-		bool aa = true;
 		((TextMesh) gameObject.GetComponent(typeof(TextMesh))).text = string.Empty;
 		GUImap1.SetActiveRecursively(false);
 		lTitle.text = string.Empty;
 		lTitleO.text = string.Empty;	
-		if (demo == aa)
+		if (demo)
 		{	
 			// Restores the title heights captured in Main, undoing any demo repositioning.
 			float a = or1;

@@ -75,7 +75,6 @@ public class tapcontrol : MonoBehaviour {
 	/// the wait to score it once.
 	/// </summary>
 	public IEnumerator OnControllerColliderHit(ControllerColliderHit hit) {
-		bool amc = true;
 		var item = hit.gameObject.name;
 		if (hit.gameObject.tag == "projectile" && hit.gameObject != bullet && gameObject.tag != "puck")
 		{
@@ -91,7 +90,7 @@ public class tapcontrol : MonoBehaviour {
             yield return new WaitForSeconds(0.433f);
             // The object may have been destroyed or deactivated during the wait, so both null and
             // active are re-checked before granting points.
-            if (hitten != null && hitten.active == amc)
+            if (hitten != null && hitten.active)
             {
            		hitten.SetActiveRecursively(false);
                	int npoints = 1000;
@@ -112,7 +111,7 @@ public class tapcontrol : MonoBehaviour {
         {
            	hitten.SetActiveRecursively(true);
            	yield return new WaitForSeconds(0.433f);
-			if (hitten != null && hitten.active == amc)
+			if (hitten != null && hitten.active)
 			{
 				hitten.SetActiveRecursively(false);
 				int lpoints = 1000;
@@ -133,14 +132,14 @@ public class tapcontrol : MonoBehaviour {
 				audio.Play();
 			}
 			// The rigidbody is removed so the treat stops moving while it waits to be eaten.
-			if (hitten.active == amc)
+			if (hitten.active)
 			{
 				hitten.SetActiveRecursively(true);
 				if (hitten.rigidbody != null)
 					Destroy(hitten.rigidbody);
 			}
 			yield return new WaitForSeconds(0.433f);
-			if (hitten != null && hitten.active == amc)
+			if (hitten != null && hitten.active)
 			{
 				hitten.SetActiveRecursively(false);
 				var points = 0;
@@ -161,7 +160,7 @@ public class tapcontrol : MonoBehaviour {
 				var vicNow1 = int.Parse(vic.text.Substring(1, vic.text.Length - 1));
 				vicNow1++;
 				vic.text = "x" + vicNow1.ToString();
-							if (goalBool == amc)
+							if (goalBool)
 							{
 							var goalNow1 = int.Parse(goal.text);
 							goalNow1++;
@@ -169,7 +168,7 @@ public class tapcontrol : MonoBehaviour {
 							// The key appears once the bug count reaches goalAmount; a goalAmount
 							// of 0 means the key is never revealed this way.
 							if (goalAmount != 0 && goalNow1 >= goalAmount)
-									oldKey.active = amc;
+									oldKey.active = true;
 							}
 					// Health only grows while below 1.0, so one step can overshoot; at 0.9 a bug
 					// gives 1.0875, which the clamp further down pulls back to 1.
@@ -261,7 +260,6 @@ public class tapcontrol : MonoBehaviour {
 	/// </summary>
 	IEnumerator CharacterControl()
 	{
-		bool amc = true;
 		int count = Input.touchCount;
 		if( count == 1 ) {
 			Touch touch = Input.GetTouch( 0 );
@@ -318,7 +316,7 @@ public class tapcontrol : MonoBehaviour {
 					{
 						// Boarding a platform releases a carried item without throwing it, because
 						// SoftDrop sets soft before DropItems runs.
-						if (carryingItem == amc)
+						if (carryingItem)
 						{
 							SoftDrop ();
 							StartCoroutine(DropItems());
@@ -366,7 +364,7 @@ public class tapcontrol : MonoBehaviour {
 						{
 							speed = 0;
 							StartCoroutine(DropItems());
-							goalReached.active = amc;
+							goalReached.active = true;
 							oldKey.SetActiveRecursively(true);
 							oldKey.transform.parent = transform;
 							oldKey.transform.eulerAngles = new Vector3(0,0,0);
@@ -374,8 +372,8 @@ public class tapcontrol : MonoBehaviour {
 							score.text = KeyScore1.ToString();
 							scoreF.text = KeyScore1.ToString();
 						}
-						carryingItem = amc;
-						if (ninjaBool == amc)
+						carryingItem = true;
+						if (ninjaBool)
 						{
 							// In ninja form a new pickup only replaces heldItem when the current
 							// one is not a star.
@@ -407,7 +405,7 @@ public class tapcontrol : MonoBehaviour {
 						hit.collider.gameObject.transform.parent = transform;
 						// Kinematic with trigger colliders so the carried child follows the
 						// character without pushing it.
-						hit.collider.gameObject.rigidbody.isKinematic = amc;
+						hit.collider.gameObject.rigidbody.isKinematic = true;
 						Collider[] colliders = null;
 						colliders = hit.collider.gameObject.GetComponents<Collider>();
 						var colliderIndex = 0;
@@ -415,14 +413,14 @@ public class tapcontrol : MonoBehaviour {
 						var colliderCount = fatCollider.Length;
 						while (colliderIndex < colliderCount)
 						{		
-							(fatCollider[colliderIndex] as Collider).isTrigger = amc;
+							(fatCollider[colliderIndex] as Collider).isTrigger = true;
 							colliderIndex++;
 						}
 						foreach (Transform child in hit.collider.gameObject.transform)
 						{
 							if (child.collider != null)
 							{
-								child.collider.isTrigger = amc;
+								child.collider.isTrigger = true;
 							}
 						}
 						hit.collider.gameObject.transform.localPosition = new Vector3 (0, 0.1f + lRaise, 0.75f);
@@ -433,7 +431,7 @@ public class tapcontrol : MonoBehaviour {
 					if (touchDist > minimumDistanceToMove)
 						targetLocation = hit.point;
 					
-					moving = amc;
+					moving = true;
 
 				}
 			}
@@ -478,7 +476,6 @@ public class tapcontrol : MonoBehaviour {
 	// Handles taps: moves the character, fires lasers and drops carried items
 	public void Update()
 	{
-		bool amc = true;
 		int count = Input.touchCount;
 		Touch touchMine = new Touch();
 		var touches = Input.touches;
@@ -495,7 +492,7 @@ public class tapcontrol : MonoBehaviour {
 			// unless the key is already held.
 			if (touchMine.tapCount > 1)
 			{
-				if (laserBool == amc && touchMine.phase == TouchPhase.Began)
+				if (laserBool && touchMine.phase == TouchPhase.Began)
 					StartCoroutine(ShootIt());
 				if (oldKey.transform.parent == null)
 					StartCoroutine(DropItems());
@@ -508,9 +505,8 @@ public class tapcontrol : MonoBehaviour {
 	//Shoot crap
 	IEnumerator ShootIt()
 	{
-		bool m = true;
 		// shot limits fire to once per 0.11 s; no shot is fired while sleepShot is rendered.
-		if (shot == m || sleepShot.renderer.enabled == m)
+		if (shot || sleepShot.renderer.enabled)
 			yield break;
 		shot = true;
 		var fingerPos = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
@@ -632,13 +628,12 @@ public class tapcontrol : MonoBehaviour {
 
 IEnumerator SuperviseItem()
 {
-	bool m = true;
 	// heldItem is cleared at once, but the item keeps its tag for 0.25 s (0.5 s for a ninja star)
 	// before it can be picked up again.
 	var releasedItem = heldItem;
 	heldItem = null;
 	yield return new WaitForSeconds(0.25f);
-	if (ninjaBool == m && releasedItem.name == "ninjaStar")
+	if (ninjaBool && releasedItem.name == "ninjaStar")
 		yield return new WaitForSeconds(0.25f);
 	releasedItem.tag = "special";
 }
@@ -651,7 +646,6 @@ public void SoftDrop()
 	// Drops everything the character is holding.
 public IEnumerator DropItems()
 {
-	bool m = true;
 	carryingItem = false;
 	
 	// With nothing in heldItem, every child with a rigidbody is released; in ninja form stars are
@@ -670,7 +664,7 @@ public IEnumerator DropItems()
 		}
 	}
 	else {}
-	if (heldItem == null && ninjaBool == m)
+	if (heldItem == null && ninjaBool)
 	{
 		foreach (Transform childTransform in transform.Cast<Transform>().ToArray())
 		{
@@ -709,7 +703,7 @@ public IEnumerator DropItems()
 		if (!soft)
 		heldItem.tag = "puck";
 		var extra = 1;
-		if (ninjaBool == m && heldItem.name == "ninjaStar")
+		if (ninjaBool && heldItem.name == "ninjaStar")
 			extra = 2;
 		if (!soft)
 		heldItem.rigidbody.AddForce(new Vector3(-diff.x,0,-diff.z) * 1200*extra);
@@ -718,7 +712,7 @@ public IEnumerator DropItems()
 	}
 	else {}
 	// Stars are thrown 0.2 s apart, and each briefly becomes heldItem so SuperviseItem re-tags it.
-	if (ninjaBool == m)
+	if (ninjaBool)
 	{
 		if (nStar1.transform.parent == transform)
 		{
@@ -773,7 +767,6 @@ public IEnumerator DropItems()
 /// </summary>
 IEnumerator SpinCycle()
 {
-	bool m = true;
 	while (heldItem != null)
 	{
 	var trans = heldItem.transform.position;
@@ -789,7 +782,7 @@ IEnumerator SpinCycle()
 		{
 			var nnn = new Vector3 (-diff.x, 0.1f + lRaise, -diff.z);
 			heldItem.transform.localPosition = nnn;
-			if (ninjaBool == m)
+			if (ninjaBool)
 			{
 				if (heldItem != nStar1 && nStar1.transform.parent == transform)
 					nStar1.transform.localPosition = nnn;

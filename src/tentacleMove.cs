@@ -13,7 +13,6 @@ public class  tentacleMove : MonoBehaviour {
 
 
 	public virtual IEnumerator  Main (){
-	    bool akz=true;
         // With swing 17.5, antiSwing is 342.5, so the angle is kept within about 17.5 degrees
         // either side of zero.
         antiSwing = 360 - swing;
@@ -23,25 +22,25 @@ public class  tentacleMove : MonoBehaviour {
             yield return new WaitForSeconds(0.05f);
             // Euler angles read back in the range 0 to 360, which is why the limits below test
             // against 180.
-            if (zBool == akz) tt = transform.localEulerAngles.z;
-            if (yBool == akz) tt = transform.localEulerAngles.y;
+            if (zBool) tt = transform.localEulerAngles.z;
+            if (yBool) tt = transform.localEulerAngles.y;
 
-            if (zBool == akz) { 
+            if (zBool) { 
             if (switchDir == false)
             { Vector3 le = transform.localEulerAngles; le.z = tt + amount; transform.localEulerAngles = le; }
-            if (switchDir == akz)
+            if (switchDir)
             { Vector3 le = transform.localEulerAngles; le.z = tt - amount; transform.localEulerAngles = le; }
             }
-            if (yBool == akz)
+            if (yBool)
             {
                 if (switchDir == false)
                 { Vector3 le = transform.localEulerAngles; le.y = tt + amount; transform.localEulerAngles = le; }
-                if (switchDir == akz)
+                if (switchDir)
                 { Vector3 le = transform.localEulerAngles; le.y = tt - amount; transform.localEulerAngles = le; }
             }
 
             // Past the positive limit, the direction flips to subtract amount on each tick.
-            if (tt > swing && tt < 180) switchDir = akz;
+            if (tt > swing && tt < 180) switchDir = true;
             // Below 342.5 but above 180 means past the negative limit, so the direction flips back
             // to adding.
             if (tt < antiSwing && tt > 180) switchDir = false;

@@ -12,9 +12,8 @@ public class  transformTranslate : MonoBehaviour {
 		StartCoroutine(Go());
 	}
 	public virtual IEnumerator  Go (){
-	    bool y=true;
 		// The loop ends only once on is cleared; it is checked every 0.02 seconds.
-		while (on==y){
+		while (on){
 			yield return new WaitForSeconds(0.02f);
 			transform.Translate(new Vector3(xx, yy, zz));
 			// Once the object moves dist away from homeX on either side, it jumps back to homeX,

@@ -15,7 +15,6 @@ public class  uvShift : MonoBehaviour {
 	public float yCopilot=-0.6f;
 	
 	public virtual void  Start (){
-		bool g=true;
 		// This array is replaced by the mesh uv on the next line, so its length plays no part.
 		uvs = new Vector2[ ((MeshFilter) GetComponent(typeof(MeshFilter))).mesh.vertices.Length ];
 		uvs = ((MeshFilter) GetComponent(typeof(MeshFilter))).mesh.uv;
@@ -38,7 +37,7 @@ public class  uvShift : MonoBehaviour {
 			copUvs[i3] = new Vector2(copUvs[i3].x+xCopilot, copUvs[i3].y+yCopilot);
 		}
 		// Copilots switch to their own skin at start, after every UV set has been built.
-		if (copilotBool==g) IsCopilot();
+		if (copilotBool) IsCopilot();
 	}
 
 	public virtual void  Ninja (){

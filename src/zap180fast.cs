@@ -30,7 +30,6 @@ public class  zap180fast : MonoBehaviour {
 		if (!audio.isPlaying) Destroy(gameObject);}
 	}
 	public virtual IEnumerator  Go (){
-		bool alz=true;
 		Vector3 hp=hurtP.transform.localPosition; hp.y=0; hurtP.transform.localPosition=hp;
 		// Each hit takes damage off the bar's x scale; at 0.0625 a full bar of 1 lasts 16 hits.
 		if (healthInd.transform.localScale.x>0){Vector3 hs=healthInd.transform.localScale; hs.x=healthInd.transform.localScale.x-damage; healthInd.transform.localScale=hs;}
@@ -48,7 +47,7 @@ public class  zap180fast : MonoBehaviour {
 		}
 		Handheld.Vibrate();
 		audio.clip=meowSound;
-		if(audio.enabled==alz){audio.Play();
+		if(audio.enabled){audio.Play();
 			if (!ball){ transform.localScale=new Vector3 (3,3,3);
 				yield return new WaitForSeconds (0.1f);
 				myRenderer.enabled=false;
@@ -59,12 +58,11 @@ public class  zap180fast : MonoBehaviour {
 		}
 	}
 	public virtual IEnumerator  Main (){
-		bool alz=true;
 		// A shot that starts parented is detached, and its collider is turned on only after 1.6
 		// seconds.
 		if (transform.parent!=null){transform.parent=null;
 			yield return new WaitForSeconds (1.6f);
-		gameObject.collider.enabled=alz;}
+		gameObject.collider.enabled=true;}
 		// Until it lands, a non-ball shot spins and changes size at random every 0.1 seconds.
 		if (!ball) while (!bb){
 			Vector3 le=transform.localEulerAngles; le.y=Random.Range(0, 360); transform.localEulerAngles=le;
