@@ -141,12 +141,11 @@ public class GoalScoring : MonoBehaviour
 		scoreF.transform.position=v34;
 		
 		//set the less score to a Y of 1/2 height
-		float f5;
 		v33 = score.transform.localPosition;
-		v33.y=f5=-1.05f;
+		v33.y=-1.05f;
 		score.transform.localPosition = v33;
 		v34 = scoreF.transform.localPosition;
-		v34.y=f5=-1.05f;
+		v34.y=-1.05f;
 		scoreF.transform.localPosition = v34;
 		
 		for(var a=0; a<actives.Length; a++)

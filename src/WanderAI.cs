@@ -207,10 +207,9 @@ public void Start()
 		
 	// other stuff
 
-			int hurt=0;
 			Vector3 localpos;
 			localpos=hurtP.transform.localPosition;
-			localpos.y = hurt;
+			localpos.y = 0;
 			hurtP.transform.localPosition = localpos;
 			
 			// Each hit takes damage off the health bar width; at 0.0625 that is 16 hits from a
@@ -235,19 +234,16 @@ public void Start()
 			{
 					if(healthInd.transform.localEulerAngles.x<=160)
 					{
-						float newdam=180f;
-						Vector3 locang=healthInd.transform.localEulerAngles;
-						locang.x= newdam;
-						healthInd.transform.localEulerAngles= locang;
-							float newden=180f;
-							Vector3 locebg=healthInd.transform.localEulerAngles;
-							locebg.z= newden;
-							healthInd.transform.localEulerAngles= locebg;
+						Vector3 angles=healthInd.transform.localEulerAngles;
+						angles.x= 180f;
+						healthInd.transform.localEulerAngles= angles;
+							angles=healthInd.transform.localEulerAngles;
+							angles.z= 180f;
+							healthInd.transform.localEulerAngles= angles;
 
-							float newdeb=0;
-							Vector3 locdb=healthInd.transform.localEulerAngles;
-							locdb.y= newdeb;
-							healthInd.transform.localEulerAngles= locdb;
+							angles=healthInd.transform.localEulerAngles;
+							angles.y= 0;
+							healthInd.transform.localEulerAngles= angles;
 
 
 					}
@@ -256,10 +252,9 @@ public void Start()
 				// An overshoot is clamped to zero before game over is shown.
 				if (healthInd.transform.localScale.x<=0) 
 				{
-					int newzero=0;
 					Vector3 locZ;
 					locZ =healthInd.transform.localScale;
-					locZ.x = newzero;
+					locZ.x = 0;
 					healthInd.transform.localScale = locZ;
 					gameOver.active=true;
 				}

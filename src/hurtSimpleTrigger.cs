@@ -62,20 +62,17 @@ public class hurtSimpleTrigger : MonoBehaviour
 	{
 		yield return new WaitForSeconds(1.0f);
 		if(m != null){
-			float eee = m.transform.position.y;
-			var _tmp0 = m.transform.position;
-			int _tmp1 = 10;
-			_tmp0.y = _tmp1;
-			m.transform.position = _tmp0;
+			float oldY = m.transform.position.y;
+			var position = m.transform.position;
+			position.y = 10;
+			m.transform.position = position;
 			yield return new WaitForSeconds(1.0f);	
-			var _tmp2 = m.transform.position;
-			float _tmp3 = eee;
-			_tmp2.y = _tmp3;
-			m.transform.position = _tmp2;
-			var _tmp4 = m.transform.position;
-			float _tmp5 = eee + 0.001f;
-			_tmp4.y = _tmp5;
-			m.transform.position = _tmp4;
+			position = m.transform.position;
+			position.y = oldY;
+			m.transform.position = position;
+			position = m.transform.position;
+			position.y = oldY + 0.001f;
+			m.transform.position = position;
 		}
 	}
 	  
@@ -86,51 +83,45 @@ public class hurtSimpleTrigger : MonoBehaviour
 	Handheld.Vibrate();
 	StartCoroutine( MovePlayer() );
 	rootAudio.audio.Play();
-	var _tmp0 = hurtP.transform.localPosition;
-	int _tmp1 = 0;
-	_tmp0.y = _tmp1;
-	hurtP.transform.localPosition = _tmp0;
+	var hurtPos = hurtP.transform.localPosition;
+	hurtPos.y = 0;
+	hurtP.transform.localPosition = hurtPos;
 		if(isWater){
 		if(m!=null){
 			if(m.transform.parent != null){
 				// On water the player is unparented before the splash, so they no longer move with
 				// whatever they were attached to.
-				m.transform.parent = null as Transform;
+				m.transform.parent = null;
 			}
 			Instantiate(splash,m.transform.position,Quaternion.Euler(0,Random.Range(0,360),0));
 		}
 		}
 		// Each hit takes damage off scale.x; the default 1/16 drains a full bar in 16 hits.
 		if(healthInd.transform.localScale.x > 0){
-			var _tmp2 = healthInd.transform.localScale;
-			float _tmp3 = healthInd.transform.localScale.x - damage;
-			_tmp2.x = _tmp3;
-			healthInd.transform.localScale = _tmp2;
+			var scale = healthInd.transform.localScale;
+			scale.x = healthInd.transform.localScale.x - damage;
+			healthInd.transform.localScale = scale;
 		}
 		 if(healthInd.transform.localScale.x <= 0.5f){
 			 // The bar turns over once at half health; the 160 check stops it from turning again.
 			 if(healthInd.transform.localEulerAngles.x <= 160){
-				var _tmp4 = healthInd.transform.localEulerAngles;
-				float _tmp5 = 180.0f;
-				_tmp4.x = _tmp5;
-				healthInd.transform.localEulerAngles = _tmp4;
-				var _tmp6 = healthInd.transform.localEulerAngles;
-				float _tmp7 = 180;
-				_tmp6.z = _tmp7;
-				healthInd.transform.localEulerAngles = _tmp6;
-				var _tmp8 = healthInd.transform.localEulerAngles;
-				int _tmp9 = 0;
-				_tmp8.y = _tmp9;
-				healthInd.transform.localEulerAngles = _tmp8;
+				var angles = healthInd.transform.localEulerAngles;
+				angles.x = 180.0f;
+				healthInd.transform.localEulerAngles = angles;
+				angles = healthInd.transform.localEulerAngles;
+				angles.z = 180;
+				healthInd.transform.localEulerAngles = angles;
+				angles = healthInd.transform.localEulerAngles;
+				angles.y = 0;
+				healthInd.transform.localEulerAngles = angles;
 			 }
 		 }
 		 // Scale is clamped to zero, the game-over object is switched on, and this hazard removes
 		 // itself.
 		 if(healthInd.transform.localScale.x <= 0){
-			var _tmp10 = healthInd.transform.localScale;
-			int _tmp11 = 0;
-			_tmp10.x = _tmp11;
-			healthInd.transform.localScale = _tmp10;
+			var scale = healthInd.transform.localScale;
+			scale.x = 0;
+			healthInd.transform.localScale = scale;
 			gameOver.active = true;
 			Destroy(gameObject);
 		 }

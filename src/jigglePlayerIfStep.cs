@@ -18,20 +18,12 @@ public class jigglePlayerIfStep : MonoBehaviour {
     public virtual IEnumerator MoveIt() {
         print("!!");
         yield return new WaitForSeconds(1);
-        float f2;
-        float f1 = f2 = player.transform.position.x + 0.001f;
-        Vector3 v1;
-        Vector3 v2 = v1 = player.transform.position;
-        v2.x = v1.x = f1;
-        Vector3 v3;
-        player.transform.position = v3 = v2;
-        float f3;
-        float f4 = f3 = player.transform.position.x - 0.001f;
-        Vector3 v4;
-        Vector3 v5 = v4 = player.transform.position;
-        v5.x = v4.x = f4;
-        Vector3 v6;
-        player.transform.position = v6 = v5;
+        Vector3 position = player.transform.position;
+        position.x = player.transform.position.x + 0.001f;
+        player.transform.position = position;
+        position = player.transform.position;
+        position.x = player.transform.position.x - 0.001f;
+        player.transform.position = position;
     }
 
     public virtual void OnCollisionEnter(Collision collision) {

@@ -21,22 +21,16 @@ public class miniBurst : MonoBehaviour {
     }
 
     public virtual IEnumerator Main() {
-        int i;
-        int i2 = i = Random.Range(0, 360);
-        Vector3 v;
-        Vector3 v2 = v = transform.eulerAngles;
-        v2.y = v.y = i2;
-        Vector3 v3;
-        transform.eulerAngles = v3 = v2;
+        int angle = Random.Range(0, 360);
+        Vector3 angles = transform.eulerAngles;
+        angles.y = angle;
+        transform.eulerAngles = angles;
         burst.active = true;
         yield return new WaitForSeconds(0.2f);
-        int i3;
-        int i4 = i3 = Random.Range(0, 360);
-        Vector3 v4;
-        Vector3 v5 = v4 = transform.eulerAngles;
-        v5.y = v4.y = i4;
-        Vector3 v6;
-        transform.eulerAngles = v6 = v5;
+        angle = Random.Range(0, 360);
+        angles = transform.eulerAngles;
+        angles.y = angle;
+        transform.eulerAngles = angles;
         burst2.active = true;
         burst.active = false;
         yield return new WaitForSeconds(0.2f);

@@ -38,40 +38,28 @@ public class pointEffect : MonoBehaviour {
         }
         for(;;) {
             yield return new WaitForSeconds(0.1f);
-            float f20;
             // Alpha is multiplied by 0.95 each 0.1 seconds; after 1.5 seconds about 46 percent
             // remains.
-            float f17 = f20 = renderer.material.color.a * myAlpha;
-            Color c5;
-            Color color10 = c5 = renderer.material.color;
-            color10.a = c5.a = f17;
-            Color color11;
-            renderer.material.color = color11 = color10;
+            float newAlpha = renderer.material.color.a * myAlpha;
+            Color color = renderer.material.color;
+            color.a = newAlpha;
+            renderer.material.color = color;
             // Unparented effects drift along z, parented ones along y and x.
             if (myParent == false) {
-                float f21;
-                float f18 = f21 = transform.localPosition.z + myMove;
-                Vector3 v5;
-                Vector3 v6 = v5 = transform.localPosition;
-                v6.z = v5.z = f18;
-                Vector3 v7;
-                transform.localPosition = v7 = v6;
+                float newZ = transform.localPosition.z + myMove;
+                Vector3 position = transform.localPosition;
+                position.z = newZ;
+                transform.localPosition = position;
             }
             if (myParent) {
-                float f22;
-                float f19 = f22 = transform.localPosition.y + myMove;
-                Vector3 v8;
-                Vector3 v9 = v8 = transform.localPosition;
-                v9.y = v8.y = f19;
-                Vector3 v10;
-                transform.localPosition = v10 = v9;
-                float f23;
-                float f24 = f23 = transform.localPosition.x + myMoveX;
-                Vector3 v11;
-                Vector3 v12 = v11 = transform.localPosition;
-                v12.x = v11.x = f24;
-                Vector3 v13;
-                transform.localPosition = v13 = v12;
+                float newY = transform.localPosition.y + myMove;
+                Vector3 position = transform.localPosition;
+                position.y = newY;
+                transform.localPosition = position;
+                float newX = transform.localPosition.x + myMoveX;
+                position = transform.localPosition;
+                position.x = newX;
+                transform.localPosition = position;
             }
             // Scale grows by a factor each tick; 1.02 over 15 ticks gives about 1.35.
             transform.localScale = transform.localScale * myScale;

@@ -78,13 +78,10 @@ public class puckControl : MonoBehaviour {
 
     public virtual IEnumerator SparkIt() {
         isSparking = true;
-        int i;
-        int i4 = i = Random.Range(0, 360);
-        Vector3 v;
-        Vector3 v5 = v = spark.transform.localEulerAngles;
-        v5.y = v.y = i4;
-        Vector3 v6;
-        spark.transform.localEulerAngles = v6 = v5;
+        int angle = Random.Range(0, 360);
+        Vector3 angles = spark.transform.localEulerAngles;
+        angles.y = angle;
+        spark.transform.localEulerAngles = angles;
         if (this.audio != null && this.audio.enabled) {
             // Range 0 to 1 on ints always gives 0, so soundC plays every time.
             int i5 = Random.Range(0, 1);

@@ -13,13 +13,10 @@ public class randomoffset : MonoBehaviour {
     }
 
     public virtual void Start() {
-        int i;
-        int i2 = i = Random.Range(0, 360);
-        Vector3 v;
-        Vector3 v2 = v = transform.gameObject.transform.eulerAngles;
-        v2.y = v.y = i2;
-        Vector3 v3;
-        transform.gameObject.transform.eulerAngles = v3 = v2;
+        int angle = Random.Range(0, 360);
+        Vector3 angles = transform.gameObject.transform.eulerAngles;
+        angles.y = angle;
+        transform.gameObject.transform.eulerAngles = angles;
         // Float Range includes both ends, so xx 0.5 moves x anywhere from -0.5 to 0.5.
         transform.localPosition = new Vector3(transform.localPosition.x + Random.Range(-xx, xx), transform.localPosition.y, transform.localPosition.z);
         transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y + Random.Range(-yy, yy), transform.localPosition.z);

@@ -20,12 +20,10 @@ public class scaleDown : MonoBehaviour
 			yield return new WaitForSeconds(0.030f);
 			// Each 0.03 s step keeps 90% of the x scale, so from 1.0 it takes about 29 steps to
 			// pass below 0.05.
-			float a = gameObject.transform.localScale.x * 0.900f;
-			float f;
-			Vector3 b = gameObject.transform.localScale;
-			b.x = f = a;
-			Vector3 g;
-			gameObject.transform.localScale = g = b;
+			float newX = gameObject.transform.localScale.x * 0.900f;
+			Vector3 scale = gameObject.transform.localScale;
+			scale.x = newX;
+			gameObject.transform.localScale = scale;
 		}
 
 		gameObject.active = false;

@@ -72,18 +72,12 @@ public class scoreReport : MonoBehaviour
 		if (demo)
 		{	
 			// Restores the title heights captured in Main, undoing any demo repositioning.
-			float a = or1;
-			Vector3 b = lTitle.transform.localPosition;
-			float f;
-			b.y = f = a;
-			Vector3 g;
-			lTitle.transform.localPosition = g = b;
-			float c = or2;
-			Vector3 d = lTitleO.transform.localPosition;
-			float i;
-			d.y = i = c;
-			Vector3 n;
-			lTitleO.transform.localPosition = n = d;
+			Vector3 position = lTitle.transform.localPosition;
+			position.y = or1;
+			lTitle.transform.localPosition = position;
+			position = lTitleO.transform.localPosition;
+			position.y = or2;
+			lTitleO.transform.localPosition = position;
 			GUImap1.transform.localScale = new Vector3(1,1,1);
 			linkButton.SetActiveRecursively(false);
 			demoText.SetActiveRecursively(false);

@@ -129,32 +129,17 @@ public class squidShipDamage : MonoBehaviour
 		yield return new WaitForSeconds(1);
 		if (m != null)
 		{
-			float eee = m.transform.position.y;
-			int i;
-			int a = i = 10;
-			Vector3 l;
-			Vector3 b = l = m.transform.position;
-			float n;
-			b.y = n = a;
-			Vector3 r;
-			m.transform.position = r = b;
+			float oldY = m.transform.position.y;
+			Vector3 position = m.transform.position;
+			position.y = 10;
+			m.transform.position = position;
 			yield return new WaitForSeconds(1);
-			float s;
-			float c = s = eee;
-			Vector3 t;
-			Vector3 d = t = m.transform.position;
-			float w;
-			d.y = w = c;
-			Vector3 x;
-			m.transform.position = x = d;
-			float y;
-			float e = y = eee + 0.001f;
-			Vector3 z;
-			Vector3 f = z = m.transform.position;
-			float aa;
-			f.y = aa = e;
-			Vector3 ab;
-			m.transform.position = ab = f;
+			position = m.transform.position;
+			position.y = oldY;
+			m.transform.position = position;
+			position = m.transform.position;
+			position.y = oldY + 0.001f;
+			m.transform.position = position;
 		}
 	}
 
@@ -167,55 +152,37 @@ public class squidShipDamage : MonoBehaviour
 			Handheld.Vibrate();
 			StartCoroutine(MovePlayer());
 			rootAudio.audio.Play();
-			int i;
-			int a = i = 0;
-			Vector3 b = hurtP.transform.localPosition;
-			float f;
-			b.y = f = a;
-			Vector3 g;
-			hurtP.transform.localPosition = g = b;
+			Vector3 hurtPos = hurtP.transform.localPosition;
+			hurtPos.y = 0;
+			hurtP.transform.localPosition = hurtPos;
 			if (healthInd.transform.localScale.x > 0)
 			{
-				float c = healthInd.transform.localScale.x - damage;
-				Vector3 d = healthInd.transform.localScale;
-				float i2;
-				d.x = i2 = c;
-				Vector3 d2;
-				healthInd.transform.localScale = d2 = d;
+				float newX = healthInd.transform.localScale.x - damage;
+				Vector3 scale = healthInd.transform.localScale;
+				scale.x = newX;
+				healthInd.transform.localScale = scale;
 			}
 			// At half health or less the bar is flipped to 180 degrees once; the angle check stops
 			// it repeating.
 			if (healthInd.transform.localScale.x <= 0.500f && healthInd.transform.localEulerAngles.x <= 160)
 			{
-				float e = 180f;
-				Vector3 f2 = healthInd.transform.localEulerAngles;
-				float i3;
-				f2.x = i3 = e;
-				Vector3 f3;
-				healthInd.transform.localEulerAngles = f3 = f2;
-				float g2 = 180f;
-				Vector3 i4 = healthInd.transform.localEulerAngles;
-				float i5;
-				i4.z = i5 = g2;
-				Vector3 i6;
-				healthInd.transform.localEulerAngles = i6 = i4;
-				float l = 0;
-				Vector3 n = healthInd.transform.localEulerAngles;
-				float i7;
-				n.y = i7 = l;
-				Vector3 i8;
-				healthInd.transform.localEulerAngles = i8 = n;
+				Vector3 angles = healthInd.transform.localEulerAngles;
+				angles.x = 180f;
+				healthInd.transform.localEulerAngles = angles;
+				angles = healthInd.transform.localEulerAngles;
+				angles.z = 180f;
+				healthInd.transform.localEulerAngles = angles;
+				angles = healthInd.transform.localEulerAngles;
+				angles.y = 0;
+				healthInd.transform.localEulerAngles = angles;
 			}
 			// Clamps the bar at zero so overshoot from the last subtraction never shows, then ends
 			// the game.
 			if (healthInd.transform.localScale.x <= 0)
 			{
-				int r = 0;
-				Vector3 s = healthInd.transform.localScale;
-				float i9;
-				s.x = i9 = r;
-				Vector3 i10;
-				healthInd.transform.localScale = i10 = s;
+				Vector3 scale = healthInd.transform.localScale;
+				scale.x = 0;
+				healthInd.transform.localScale = scale;
 				gameOver.active = true;
 				Destroy(gameObject);
 			}
