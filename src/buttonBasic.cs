@@ -107,29 +107,27 @@ public class ButtonBasic : UnityEngine.MonoBehaviour
                 // only after it ends.
                 yield return new UnityEngine.WaitForSeconds(audio.clip.length);
             }
-            int i = 0;
-            UnityEngine.GameObject[] activeList = actives;
-            for (int activeCount = activeList.Length; i < activeCount; i++)
+            for (int i = 0; i < actives.Length; i++)
             {
-                if (activeList[i] != null)
+                if (actives[i] != null)
                 {
                     if (pActive)
                     {
                         if (!dialogBool)
                         {
-                            activeList[i].active = true;
+                            actives[i].active = true;
                         }
                         // In dialog mode the "!GUImap" object is skipped, so it stays hidden.
-                        if (dialogBool && activeList[i].name != "!GUImap")
+                        if (dialogBool && actives[i].name != "!GUImap")
                         {
-                            activeList[i].active = true;
+                            actives[i].active = true;
                         }
                         // Showing the pActive set always resumes the game clock.
                         UnityEngine.Time.timeScale = 1;
                     }
                     if (!pActive)
                     {
-                        activeList[i].SetActiveRecursively(true);
+                        actives[i].SetActiveRecursively(true);
                     }
                 }
             }
@@ -145,15 +143,13 @@ public class ButtonBasic : UnityEngine.MonoBehaviour
                 // while the clock is stopped.
                 yield return new UnityEngine.WaitForSeconds(audio.clip.length);
             }
-            int j = 0;
-            UnityEngine.GameObject[] inactiveList = inactives;
-            for (int inactiveCount = inactiveList.Length; j < inactiveCount; j++)
+            for (int j = 0; j < inactives.Length; j++)
             {
-                if (inactiveList[j] != null)
+                if (inactives[j] != null)
                 {
                     if (pInactive)
                     {
-                        inactiveList[j].active = false;
+                        inactives[j].active = false;
                         // Stops the game clock; this is the pause path, so any later
                         // WaitForSeconds in scene coroutines freezes until timeScale returns to 1.
                         UnityEngine.Time.timeScale = 0;
@@ -164,7 +160,7 @@ public class ButtonBasic : UnityEngine.MonoBehaviour
                     }
                     if (!pInactive)
                     {
-                        inactiveList[j].SetActiveRecursively(false);
+                        inactives[j].SetActiveRecursively(false);
                     }
                 }
             }

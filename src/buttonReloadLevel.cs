@@ -149,13 +149,11 @@ public class ButtonReloadLevel : UnityEngine.MonoBehaviour
                 }
                 audio.clip = null;
             }
-            int i = 0;
-            UnityEngine.GameObject[] inactiveList = inactives;
-            for (int inactiveCount = inactiveList.Length; i < inactiveCount; i++)
+            for (int i = 0; i < inactives.Length; i++)
             {
-                if (inactiveList[i] != null)
+                if (inactives[i] != null)
                 {
-                    inactiveList[i].SetActiveRecursively(false);
+                    inactives[i].SetActiveRecursively(false);
                 }
             }
             if (saveMapPos)
@@ -191,19 +189,17 @@ public class ButtonReloadLevel : UnityEngine.MonoBehaviour
             {
                 myScoreF.renderer.enabled = false;
             }
-            int j = 0;
-            UnityEngine.GameObject[] activeList = actives;
-            for (int activeCount = activeList.Length; j < activeCount; j++)
+            for (int j = 0; j < actives.Length; j++)
             {
-                if (activeList[j] != null)
+                if (actives[j] != null)
                 {
-                    ((UnityEngine.TextMesh) activeList[j].GetComponent(typeof(UnityEngine.TextMesh))).text = myText;
+                    ((UnityEngine.TextMesh) actives[j].GetComponent(typeof(UnityEngine.TextMesh))).text = myText;
                     if (workAnim != null)
                     {
                         ((UnityEngine.MeshFilter) jump.GetComponent(typeof(UnityEngine.MeshFilter))).mesh = null;
                         workAnim.active = true;
                     }
-                    activeList[j].SetActiveRecursively(true);
+                    actives[j].SetActiveRecursively(true);
                 }
             }
             audio.clip = meow;

@@ -97,14 +97,12 @@ public class CarDestroy : UnityEngine.MonoBehaviour
         if (hit < maxHit)
         {
             this.hit++;
-            int i = 0;
-            UnityEngine.Component[] childList = children;
-            for (int childCount = childList.Length; i < childCount; ++i)
+            for (int i = 0; i < children.Length; ++i)
             {
-                if ((UnityEngine.Renderer) childList[i] != null)
+                if ((UnityEngine.Renderer) children[i] != null)
                 {
-                    thisRenderer = (UnityEngine.Renderer) childList[i];
-                    prevColor = ((UnityEngine.Renderer) childList[i]).material.color;
+                    thisRenderer = (UnityEngine.Renderer) children[i];
+                    prevColor = ((UnityEngine.Renderer) children[i]).material.color;
                     // Each renderer gets its own coroutine, which copies thisRenderer and
                     // prevColor before its first yield, so the next loop pass can overwrite them.
                     StartCoroutine_Auto(ChangeColor());
@@ -119,13 +117,11 @@ public class CarDestroy : UnityEngine.MonoBehaviour
         }
         if (hit >= maxHit)
         {
-            int j = 0;
-            UnityEngine.Component[] breakList = children;
-            for (int breakCount = breakList.Length; j < breakCount; ++j)
+            for (int j = 0; j < children.Length; ++j)
             {
-                if ((UnityEngine.Renderer) breakList[j] != null)
+                if ((UnityEngine.Renderer) children[j] != null)
                 {
-                    justBreak breaker = (justBreak) ((UnityEngine.Renderer) breakList[j]).gameObject.GetComponent(typeof(justBreak));
+                    justBreak breaker = (justBreak) ((UnityEngine.Renderer) children[j]).gameObject.GetComponent(typeof(justBreak));
                     if (breaker != null)
                     {
                         ((transformTranslate) gameObject.GetComponent(typeof(transformTranslate))).on = false;
@@ -138,7 +134,7 @@ public class CarDestroy : UnityEngine.MonoBehaviour
                         angles.y = newY;
                         gameObject.transform.eulerAngles = angles;
                         breaker.StartCoroutine_Auto(breaker.Break());
-                        ((UnityEngine.Renderer) breakList[j]).gameObject.transform.parent = null;
+                        ((UnityEngine.Renderer) children[j]).gameObject.transform.parent = null;
                     }
                 }
                 // The done flag makes score and spawn happen once even though this sits inside the

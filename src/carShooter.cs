@@ -178,11 +178,10 @@ public class carShooter : MonoBehaviour {
 			
 			  bool alive = false;
 			
-			 GameObject t = null;
-			foreach ( var t_iter in cars) { t = ( t_iter as GameObject);
+			foreach (GameObject t in cars) {
 				if (t != null && t.transform.childCount > 0)alive = true;
 			}
-			foreach ( var t_iter_0 in otherCars) { t = ( t_iter_0 as GameObject);
+			foreach (GameObject t in otherCars) {
 				if (t != null && t.transform.childCount > 0)alive = true;
 			}
 			

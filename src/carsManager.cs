@@ -20,20 +20,12 @@ public class carsManager : MonoBehaviour {
  public virtual void OnTriggerEnter (Collider other)
 	{
 	
-	 GameObject t = null;
-		
-		carShooter n = null;
-		
-	  GameObject z = null;
-	
-	n = null;
-	
 	if (other.gameObject.name == "Player") {
 	
 		
 	if (newShooters) {
 		
-		foreach ( var t_iter in shooters) { t = ( t_iter as GameObject);
+		foreach (GameObject t in shooters) {
 			t.active = true;
 		}
 		
@@ -41,8 +33,8 @@ public class carsManager : MonoBehaviour {
 	
 	if (turnOffSome) {
 	
-	foreach ( var n_iter in turnOffs) { n = ( n_iter as carShooter);
-		foreach ( var z_iter in n.cars) { z = ( z_iter as GameObject);
+	foreach (carShooter n in turnOffs) {
+		foreach (GameObject z in n.cars) {
 			// Null entries are skipped so removed vehicles do not break the loop.
 			if (z != null)z.active = false;
 		}
@@ -51,8 +43,8 @@ public class carsManager : MonoBehaviour {
 	
 	if (turnOnSome) {
 	
-	foreach ( var n_iter_0 in turnOns) { n = ( n_iter_0 as carShooter);
-		foreach ( var z_iter_0 in n.cars) { z = ( z_iter_0 as GameObject);
+	foreach (carShooter n in turnOns) {
+		foreach (GameObject z in n.cars) {
 			if (z != null)z.active = true;
 		}
 	}

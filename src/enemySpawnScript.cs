@@ -84,13 +84,11 @@ public class EnemySpawnScript : UnityEngine.MonoBehaviour
             if (this.unique != null)
             {
                 bodies = unique.GetComponentsInChildren(typeof(UnityEngine.Rigidbody), true);
-                int i = 0;
-                UnityEngine.Component[] bodyList = bodies;
-                for (int bodyCount = bodyList.Length; i < bodyCount; ++i)
+                for (int i = 0; i < bodies.Length; ++i)
                 {
                     // Only the last Rigidbody found, inactive ones included, is kept as
                     // uniqueDead.
-                    this.uniqueDead = ((UnityEngine.Rigidbody) bodyList[i]).gameObject;
+                    this.uniqueDead = ((UnityEngine.Rigidbody) bodies[i]).gameObject;
                 }
             }
         }

@@ -23,20 +23,14 @@ public class itemSelecter : MonoBehaviour
 				fish = 2;
 			}
 			if(fish > 0){
-				var _list0 = rItems;
-				var _it0 = _list0.GetEnumerator();
-				while (_it0.MoveNext()) {
-					var item = ( ( GameObject )_it0.Current );
+				foreach (GameObject item in rItems) {
 					Destroy(item);
 				}
 				// Random.Range with int arguments never returns the upper bound, so the index
 				// stays inside the array.
 				var pRand = Random.Range(0,Extensions.get_length(items));
 				GameObject rItem = items[pRand];
-				var _list1 = items;
-				var _it1 = _list1.GetEnumerator();
-				while (_it1.MoveNext()) {
-					var item = ( ( GameObject )_it1.Current );
+				foreach (GameObject item in items) {
 					if(item != rItem){
 						Destroy(item);
 					}
@@ -48,18 +42,12 @@ public class itemSelecter : MonoBehaviour
 				}
 			}
 			if(fish == 0){
-				var _list2 = items;
-				var _it2 = _list2.GetEnumerator();
-				while (_it2.MoveNext()) {
-					var item = ( ( GameObject )_it2.Current );
+				foreach (GameObject item in items) {
 					Destroy(item);
 				}
 				var fRand = Random.Range(0,Extensions.get_length(rItems));
 				GameObject fItem = rItems[fRand];
-				var _list3 = rItems;
-				var _it3 = _list3.GetEnumerator();
-				while (_it3.MoveNext()) {
-					var item = ( ( GameObject )_it3.Current );
+				foreach (GameObject item in rItems) {
 					if(item != fItem){
 						Destroy(item);
 					}
@@ -70,16 +58,10 @@ public class itemSelecter : MonoBehaviour
 			}
 		}
 		if(rand != 0){
-			var _list4 = rItems;
-			var _it4 = _list4.GetEnumerator();
-			while (_it4.MoveNext()) {
-				var item = ( ( GameObject )_it4.Current );
+			foreach (GameObject item in rItems) {
 				Destroy(item);
 			}
-			var _list5 = items;
-			var _it5 = _list5.GetEnumerator();
-			while (_it5.MoveNext()) {
-				var item = ( ( GameObject )_it5.Current );
+			foreach (GameObject item in items) {
 				Destroy(item);
 			}
 		}

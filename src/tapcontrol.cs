@@ -406,15 +406,9 @@ public class tapcontrol : MonoBehaviour {
 						// Kinematic with trigger colliders so the carried child follows the
 						// character without pushing it.
 						hit.collider.gameObject.rigidbody.isKinematic = true;
-						Collider[] colliders = null;
-						colliders = hit.collider.gameObject.GetComponents<Collider>();
-						var colliderIndex = 0;
-						var fatCollider = colliders;
-						var colliderCount = fatCollider.Length;
-						while (colliderIndex < colliderCount)
+						foreach (Collider itemCollider in hit.collider.gameObject.GetComponents<Collider>())
 						{		
-							(fatCollider[colliderIndex] as Collider).isTrigger = true;
-							colliderIndex++;
+							itemCollider.isTrigger = true;
 						}
 						foreach (Transform child in hit.collider.gameObject.transform)
 						{
@@ -682,15 +676,9 @@ public IEnumerator DropItems()
 	{
 		heldItem.transform.parent = null;
 		heldItem.rigidbody.isKinematic = false;
-		Collider[] colliders = null;
-		colliders = heldItem.GetComponents<Collider>();
-		var colliderIndex = 0;
-		var fatCollider = colliders;
-		var colliderCount = fatCollider.Length;
-		while (colliderIndex < colliderCount)
+		foreach (Collider itemCollider in heldItem.GetComponents<Collider>())
 		{		
-			(fatCollider[colliderIndex] as Collider).isTrigger = false;
-			colliderIndex++;
+			itemCollider.isTrigger = false;
 		}
 		foreach (Transform child in heldItem.collider.gameObject.transform)
 		{
