@@ -216,9 +216,7 @@ public class tapcontrol : MonoBehaviour {
 						angles.z = 0;
 						healthInd.transform.localEulerAngles = angles;
 					}
-					else {}
 				}
-				else {}
 				// Caps health at 1 after the increments above.
 				if (healthInd.transform.localScale.x >= 1)
 				{
@@ -226,7 +224,6 @@ public class tapcontrol : MonoBehaviour {
 					fullScale.x = 1;
 					healthInd.transform.localScale = fullScale;
 				}
-				else {}
 			}
 		}
 
@@ -303,15 +300,12 @@ public class tapcontrol : MonoBehaviour {
 									currentPlatform = null;
 									yield break;
 								}
-								else {}
 								tG += 0.1f;
 								transform.position = Vector3.Lerp (startG, endG, tG);
 							}
 							currentPlatform = null;
 						}
-						else {} // != "ground
 					}
-					else {} // currentPlatform != null
 					if (hitObject == "platform" && touch.deltaTime <= 0.01f && touch.deltaTime <= 0.07f && touchDist <= 5)
 					{
 						// Boarding a platform releases a carried item without throwing it, because
@@ -343,19 +337,15 @@ public class tapcontrol : MonoBehaviour {
 									t = 1.0f;
 									yield break;
 								}
-								else {}
 								t += 0.1f;
 								transform.position = Vector3.Lerp (start, end, t);
 							}
 						}
-						else {}
 					}
-					else {}
 					if (hitObject == "special" && hit.collider.gameObject.name == "ninjaStar" && heldItem != null && heldItem.name == "ninjaStar")
 					{
 						carryingItem = false;
 					}
-					else {}
 					if (hitObject == "special" && touchDist < 3 && !carryingItem)
 					{
 						// Picking up the key ends the level: speed goes to 0, held items drop, and
@@ -385,19 +375,15 @@ public class tapcontrol : MonoBehaviour {
 							StartCoroutine(SpinCycle());
 							}
 						}
-						else {}
 						if (!ninjaBool && hit.collider.gameObject != oldKey)
 						{
 						heldItem = hit.collider.gameObject;
 						StartCoroutine(SpinCycle());
 						}
-						else {}
 					if (hit.collider.gameObject == oldKey)
 						oldKey.transform.position = transform.position + new Vector3(0,.1f,.75f);
-					else {}
 					if (hit.collider.gameObject.name == "ninjaStar")
 						hit.collider.gameObject.transform.localEulerAngles = new Vector3(90,0,0);
-					else {}
 					
 						// The "carrying" tag keeps the item from being picked up again until it is
 						// tagged "special" once more.
@@ -419,7 +405,6 @@ public class tapcontrol : MonoBehaviour {
 						}
 						hit.collider.gameObject.transform.localPosition = new Vector3 (0, 0.1f + lRaise, 0.75f);
 					}
-					else {}
 					// Taps within minimumDistanceToMove keep the old target, but moving is still
 					// set.
 					if (touchDist > minimumDistanceToMove)
@@ -481,7 +466,6 @@ public class tapcontrol : MonoBehaviour {
 			{
 				shot = false;
 			}
-			else {}
 			// A multi-tap fires a laser only on the touch's first frame, and drops carried items
 			// unless the key is already held.
 			if (touchMine.tapCount > 1)
@@ -491,7 +475,6 @@ public class tapcontrol : MonoBehaviour {
 				if (oldKey.transform.parent == null)
 					StartCoroutine(DropItems());
 			}
-			else {}
 			++i;
 		}
 	}
@@ -513,7 +496,6 @@ public class tapcontrol : MonoBehaviour {
 			var lll = (GameObject) Instantiate(laserBeam, eyeTarget.position + new Vector3(0,1,0), Quaternion.identity);
 			lll.transform.LookAt(fV);
 		}
-		else {}
 		if (ip == 2)
 		{
 			var fV2 = new Vector3(fingerPos.x, eyeTarget2.position.y + 1, fingerPos.z);
@@ -521,7 +503,6 @@ public class tapcontrol : MonoBehaviour {
 			nnn.transform.LookAt(fV2);
 			ip = 0;
 		}
-		else {}
 		yield return new WaitForSeconds(0.11f);
 		shot = false;
 	}
@@ -539,7 +520,6 @@ public class tapcontrol : MonoBehaviour {
 	StartCoroutine(DropItems());
 		yield return new WaitForSeconds(0.2f);
 	}
-	else {}
 	
 	ninjaBool = true;
 					var tr = transform.position;
@@ -551,26 +531,22 @@ public class tapcontrol : MonoBehaviour {
 					nStar1.transform.position = tr + new Vector3(0,.1f,1);
 					nStar1.transform.parent = transform;
 					}
-					else {}
 					if (nStar2.transform.parent != transform)
 					{
 					nStar2.transform.position = tr + new Vector3(0,.1f,1);
 					nStar2.transform.parent = transform;
 					}
-					else {}
 					if (nStar3.transform.parent != transform)
 					{
 					nStar3.transform.position = tr + new Vector3(0,.1f,1);
 					nStar3.transform.parent = transform;
 					}
-					else {}
 					carryingItem = true;
 						if (heldItem == null)
 						{
 						heldItem = nStar1;
 						StartCoroutine(SpinCycle());
 						}
-						else {}
 				foreach (GameObject shifter in shifters)
 				{
 				(shifter.GetComponent("uvShift") as uvShift).Ninja();
@@ -590,7 +566,6 @@ public class tapcontrol : MonoBehaviour {
 		ninjaAch = false;
 		catnipAch = false;
 	}
-	else {}
 	if (nStar1.name != "Empty")
 	{
 	nStar1.transform.parent = null;
@@ -611,7 +586,6 @@ public class tapcontrol : MonoBehaviour {
 	nStar2.transform.position = tr7;
 	nStar3.transform.position = tr7;
 	}
-	else {}
 	
 				foreach (GameObject shifter in shifters)
 				{
@@ -657,7 +631,6 @@ public IEnumerator DropItems()
 			}
 		}
 	}
-	else {}
 	if (heldItem == null && ninjaBool)
 	{
 		foreach (Transform childTransform in transform.Cast<Transform>().ToArray())
@@ -671,7 +644,6 @@ public IEnumerator DropItems()
 			}
 		}
 	}
-	else {}
 	if (heldItem != null)
 	{
 		heldItem.transform.parent = null;
@@ -698,7 +670,6 @@ public IEnumerator DropItems()
 		StartCoroutine(SuperviseItem());
 		heldItem = null;
 	}
-	else {}
 	// Stars are thrown 0.2 s apart, and each briefly becomes heldItem so SuperviseItem re-tags it.
 	if (ninjaBool)
 	{
@@ -781,7 +752,7 @@ IEnumerator SpinCycle()
 			}
 		}
 	}
-	} else {} //heldItem != null
+	}
 	}
 }
 
