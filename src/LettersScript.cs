@@ -65,8 +65,7 @@ void OnCollisionEnter (Collision collision) {
 
 	if(collision.gameObject.tag == "puck"){
 	
-		GameObject sssb = this.gameObject;
-		sssb.SetActiveRecursively(true);
+		this.gameObject.SetActiveRecursively(true);
 	
 		StartCoroutine( AddPoints() );
 	}

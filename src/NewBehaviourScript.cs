@@ -100,8 +100,8 @@ public class NewBehaviourScript : MonoBehaviour
 			float yJump = transform.position.y;
 			yield return new WaitForSeconds (0.1f);
 			float yJump2 = transform.position.y;
-			float position = yJump2 - yJump;
-			if(Mathf.Abs(position) <0.02f){
+			float yChange = yJump2 - yJump;
+			if(Mathf.Abs(yChange) <0.02f){
 				jumping = false;
 				Restart();
 			}

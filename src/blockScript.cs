@@ -78,9 +78,9 @@ public class blockScript : MonoBehaviour {
 		while (gameObject.transform.localScale.y > 0.05f) {
 		yield return new WaitForSeconds(0.03f);
 		  float newScaY = gameObject.transform.localScale.y * 0.9f;
-		Vector3 temprotation = gameObject.transform.localScale;
-		temprotation.y = newScaY;
-		gameObject.transform.localScale = temprotation;
+		Vector3 tempScale = gameObject.transform.localScale;
+		tempScale.y = newScaY;
+		gameObject.transform.localScale = tempScale;
 		}
 		
 		

@@ -210,18 +210,15 @@ public class ButtonReloadLevel : UnityEngine.MonoBehaviour
             if (UnityEngine.GameObject.Find("!GoalReached") != null)
             {
                 jump.renderer.material = game2;
-                UnityEngine.Transform myNull = null;
-                UnityEngine.GameObject winObj = null;
-                winObj = UnityEngine.GameObject.Find("!!winJump");
+                UnityEngine.GameObject winObj = UnityEngine.GameObject.Find("!!winJump");
                 // Falls back to the "fallback" object when no "!!winJump" is in the scene; that
                 // marker is then hidden and the jump object sits 0.4 units right of it.
                 if (winObj == null)
                 {
                     winObj = fallback;
                 }
-                myNull = winObj.transform;
-                myNull.gameObject.active = false;
-                jump.transform.position = myNull.position + new UnityEngine.Vector3(0.4f, 0, 0);
+                winObj.active = false;
+                jump.transform.position = winObj.transform.position + new UnityEngine.Vector3(0.4f, 0, 0);
             }
             // The jump mesh shows only when no "!GameOver" object exists.
             if (UnityEngine.GameObject.Find("!GameOver") == null)

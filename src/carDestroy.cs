@@ -75,14 +75,14 @@ public class CarDestroy : UnityEngine.MonoBehaviour
     {
         if (!notCar)
         {
-            string tt = collision.gameObject.tag;
-            string nn = collision.gameObject.name;
+            string hitTag = collision.gameObject.tag;
+            string hitName = collision.gameObject.name;
             // && binds tighter than ||, so a "puck" tag always hits and enemyBool only blocks the
             // superLaser case.
-            if (tt == "puck" || nn == "superLaser" && !enemyBool)
+            if (hitTag == "puck" || hitName == "superLaser" && !enemyBool)
             {
                 UnityEngine.Object.Instantiate(this.makeHit, collision.transform.position, UnityEngine.Quaternion.identity);
-                if (nn == "superLaser")
+                if (hitName == "superLaser")
                 {
                     // A superLaser breaks the car in one hit.
                     hit = maxHit;

@@ -67,20 +67,19 @@ public class carShooter : MonoBehaviour {
 			break;	
 		}
 		
-		 GameObject ba = null;
-		ba = cars[x];
+		 GameObject car = cars[x];
 			
-		if (ba != null && ba.active == true) {
+		if (car != null && car.active == true) {
 		
 		// Trucks use otherSounds; every other vehicle uses sounds.
-		if (ba.name != ("truckProjectile(Clone)")) {
+		if (car.name != ("truckProjectile(Clone)")) {
 			
 		audio.clip = sounds[UnityEngine.Random.Range(0,sounds.Length)];
 		audio.Play();
 				
 		}
 		
-		if (ba.name == ("truckProjectile(Clone)")) {
+		if (car.name == ("truckProjectile(Clone)")) {
 			
 		audio.clip = otherSounds[UnityEngine.Random.Range(0,otherSounds.Length)];
 		audio.Play();

@@ -17,14 +17,14 @@ public class centerPlayer : MonoBehaviour {
 	
  	
  /// <summary>
- /// A tiny nudge of 0.001 on x, likely to wake physics contacts; despite newY it changes x.
+ /// A tiny nudge of 0.001 on x, likely to wake physics contacts.
  /// </summary>
  public virtual void DropCat ()
 	{
 		if (player!=null){
-		      float newY = player.transform.position.x + 0.001f;
+		      float newX = player.transform.position.x + 0.001f;
 		      Vector3 tempPos = player.transform.position;
-		      tempPos.x = newY;
+		      tempPos.x = newX;
      	      player.transform.position = tempPos;
 		}
 	}
@@ -60,7 +60,7 @@ public class centerPlayer : MonoBehaviour {
 	{
 		if (maptap != null)	maptap.speed = 0;
 		
-		if (levelName != (string)null && levelButton != null) {
+		if (levelName != null && levelButton != null) {
 			
 		if (levelButtonScript == null) levelButtonScript = (ButtonReloadLevel)levelButton.GetComponent(typeof(ButtonReloadLevel));
 			
@@ -85,7 +85,7 @@ public class centerPlayer : MonoBehaviour {
 	
 	 public virtual void Main ()
 	{
-		if (levelName != (string)null && levelButton != null)	levelButtonScript = (ButtonReloadLevel)levelButton.GetComponent(typeof(ButtonReloadLevel));
+		if (levelName != null && levelButton != null)	levelButtonScript = (ButtonReloadLevel)levelButton.GetComponent(typeof(ButtonReloadLevel));
 	}
 
 }

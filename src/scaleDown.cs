@@ -6,8 +6,8 @@ using System.Collections;
 public class scaleDown : MonoBehaviour
 {
 	/// <summary>
-	/// i counts frames; the scale toggles between two sizes every 30 frames and the count restarts
-	/// above 60.
+	/// Detaches, waits 1.5 s, shrinks the x scale by a tenth every 0.03 s until it is 0.05 or less,
+	/// then hides the object.
 	/// </summary>
 	public virtual IEnumerator Main()
 	{

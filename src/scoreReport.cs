@@ -27,9 +27,8 @@ public class scoreReport : MonoBehaviour
 		    yield return new WaitForSeconds(1);
 		    GUImap1.active = true;
 			string newNameD = null;
-			Component[] stusD = null;
-			stusD = other.gameObject.GetComponentsInChildren(typeof(Transform));
-			for (var a=0; a < stusD.Length; a++) if (((Transform) stusD[a]).parent != null) newNameD = ((Transform) stusD[a]).name;
+			Component[] transformsD = other.gameObject.GetComponentsInChildren(typeof(Transform));
+			for (var a=0; a < transformsD.Length; a++) if (((Transform) transformsD[a]).parent != null) newNameD = ((Transform) transformsD[a]).name;
 		    demoText.SetActiveRecursively(true);
 		    linkButton.SetActiveRecursively(true);
 		    lTitle.text = newNameD;
@@ -49,11 +48,10 @@ public class scoreReport : MonoBehaviour
 		    ((TextMesh) gameObject.GetComponent(typeof(TextMesh))).text = gotScore;
 		
 		    string newName = null;
-		    Component[] stus = null;
-		    stus = other.gameObject.GetComponentsInChildren(typeof(Transform));
+		    Component[] transforms = other.gameObject.GetComponentsInChildren(typeof(Transform));
 		    // Takes the last child transform that has a parent, so the title comes from the
 		    // deepest or last child name.
-		    for (var aa=0; aa < stus.Length; aa++) if (((Transform) stus[aa]).parent != null) newName = ((Transform) stus[aa]).name;
+		    for (var aa=0; aa < transforms.Length; aa++) if (((Transform) transforms[aa]).parent != null) newName = ((Transform) transforms[aa]).name;
 		    lTitle.text = newName;
 		    // The credits entry is detected by exact title text, including the line break, to
 		    // relabel the button.

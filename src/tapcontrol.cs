@@ -493,14 +493,14 @@ public class tapcontrol : MonoBehaviour {
 		{
 			// The finger point is flattened to the eye height plus 1 so the beam flies level.
 			var fV = new Vector3(fingerPos.x, eyeTarget.position.y + 1, fingerPos.z);
-			var lll = (GameObject) Instantiate(laserBeam, eyeTarget.position + new Vector3(0,1,0), Quaternion.identity);
-			lll.transform.LookAt(fV);
+			var beam = (GameObject) Instantiate(laserBeam, eyeTarget.position + new Vector3(0,1,0), Quaternion.identity);
+			beam.transform.LookAt(fV);
 		}
 		if (ip == 2)
 		{
 			var fV2 = new Vector3(fingerPos.x, eyeTarget2.position.y + 1, fingerPos.z);
-			var nnn = (GameObject) Instantiate(laserBeam, eyeTarget2.position + new Vector3(0,1,0), Quaternion.identity);
-			nnn.transform.LookAt(fV2);
+			var beam2 = (GameObject) Instantiate(laserBeam, eyeTarget2.position + new Vector3(0,1,0), Quaternion.identity);
+			beam2.transform.LookAt(fV2);
 			ip = 0;
 		}
 		yield return new WaitForSeconds(0.11f);
@@ -739,16 +739,16 @@ IEnumerator SpinCycle()
 	if (heldItem.transform.parent != null)
 		if ((Mathf.Abs(diff.x) >= 0.5f || Mathf.Abs(diff.z) >= 0.5f))
 		{
-			var nnn = new Vector3 (-diff.x, 0.1f + lRaise, -diff.z);
-			heldItem.transform.localPosition = nnn;
+			var opposite = new Vector3 (-diff.x, 0.1f + lRaise, -diff.z);
+			heldItem.transform.localPosition = opposite;
 			if (ninjaBool)
 			{
 				if (heldItem != nStar1 && nStar1.transform.parent == transform)
-					nStar1.transform.localPosition = nnn;
+					nStar1.transform.localPosition = opposite;
 				if (heldItem != nStar2 && nStar2.transform.parent == transform)
-					nStar2.transform.localPosition = nnn;
+					nStar2.transform.localPosition = opposite;
 				if (heldItem != nStar3 && nStar3.transform.parent == transform)
-					nStar3.transform.localPosition = nnn;
+					nStar3.transform.localPosition = opposite;
 			}
 		}
 	}

@@ -45,10 +45,10 @@ public class  wheatScript : MonoBehaviour {
 		lp.x=transform.localPosition.x+xOffSet+Random.Range(-0.15f, 0.15f);
 		transform.localPosition=lp;
 		// The int form of Random.Range leaves out the max, so the tilt runs from -10 to 9 degrees.
-		int randtt=Random.Range(-10, 10);
+		int tilt=Random.Range(-10, 10);
 		var comRot=transform.localRotation;
 		Vector3 rotE=comRot.eulerAngles;
-		rotE.z=randtt;
+		rotE.z=tilt;
 		comRot.eulerAngles=rotE;
 		transform.localRotation=comRot;
 		// y shrinks by 10 percent every 0.03 seconds; from 1 it takes 29 steps to get under 0.05.

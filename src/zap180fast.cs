@@ -66,8 +66,8 @@ public class  zap180fast : MonoBehaviour {
 		// Until it lands, a non-ball shot spins and changes size at random every 0.1 seconds.
 		if (!ball) while (!bb){
 			Vector3 le=transform.localEulerAngles; le.y=Random.Range(0, 360); transform.localEulerAngles=le;
-			float rx0=Random.Range(0.5f, 1);
-			transform.localScale = new Vector3 (rx0, rx0, rx0);
+			float size=Random.Range(0.5f, 1);
+			transform.localScale = new Vector3 (size, size, size);
 			yield return new WaitForSeconds (0.1f);
 		}
 	}

@@ -28,8 +28,8 @@ public class  zapShooter : MonoBehaviour {
 				if (randomize){
 					// The int Random.Range leaves out noFire, so each tick fires with a chance of
 					// 1 in noFire-1; noFire must be above 1.
-					var fff=Random.Range(1, noFire);
-					if (fff==1)	Instantiate (prefab, transform.position, Quaternion.Euler (90, 0, 0));
+					var roll=Random.Range(1, noFire);
+					if (roll==1)	Instantiate (prefab, transform.position, Quaternion.Euler (90, 0, 0));
  				}
 			}
 			if (!scanBool){
@@ -43,8 +43,8 @@ public class  zapShooter : MonoBehaviour {
 					if (!squidBool)prefab.constantForce.force =new Vector3 (0, 0, -0.0001f);
 				}
 				if (randomize){
-					var eee=Random.Range(1, noFire);
-					if (eee==1)	Instantiate (prefab, transform.position, Quaternion.Euler (90, 0, 0));
+					var roll=Random.Range(1, noFire);
+					if (roll==1)	Instantiate (prefab, transform.position, Quaternion.Euler (90, 0, 0));
 				}
 				if (!randomize) Instantiate (prefab, transform.position, Quaternion.Euler (90, 0, 0));
 			}
