@@ -133,7 +133,7 @@ public IEnumerator HitEffect(){
 
 		foreach(Component c in children){
 			// Flashes every renderer with the hit tint at once.
-			if((Renderer)c != null)
+			if(c != null)
 				((Renderer)c).material.SetColor("_TintColor", new Color(0.37f,0,0,0.50f) );	
 				
 			// Shake starts only on the final-damage stage, and again for every child since it sits
@@ -169,13 +169,13 @@ public IEnumerator HitEffect(){
 		
 			foreach(Component c in children){
 			
-			if((Renderer)c != null && preColor != true){
+			if(c != null && preColor != true){
 				((Renderer)c).material.SetColor("_TintColor", myColor);
 				}
 			
 		
 			
-			if((Renderer)c != null && preColor == true)
+			if(c != null && preColor == true)
 			{
 				// This one named part keeps its own extra colour when preColor is set.
 				if(c.gameObject.name == "!!squidShipFinal")

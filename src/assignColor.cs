@@ -10,7 +10,7 @@ public class assignColor : MonoBehaviour
 	{
 	
 		// Tints only this object's own material.
-		transform.transform.renderer.material.color=clr;
+		transform.renderer.material.color=clr;
 	
 	}
 	

@@ -99,7 +99,7 @@ public class CarDestroy : UnityEngine.MonoBehaviour
             this.hit++;
             for (int i = 0; i < children.Length; ++i)
             {
-                if ((UnityEngine.Renderer) children[i] != null)
+                if (children[i] != null)
                 {
                     thisRenderer = (UnityEngine.Renderer) children[i];
                     prevColor = ((UnityEngine.Renderer) children[i]).material.color;
@@ -119,7 +119,7 @@ public class CarDestroy : UnityEngine.MonoBehaviour
         {
             for (int j = 0; j < children.Length; ++j)
             {
-                if ((UnityEngine.Renderer) children[j] != null)
+                if (children[j] != null)
                 {
                     justBreak breaker = (justBreak) ((UnityEngine.Renderer) children[j]).gameObject.GetComponent(typeof(justBreak));
                     if (breaker != null)
